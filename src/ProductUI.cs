@@ -69,6 +69,13 @@ public class ProductUI : MonoBehaviour {
 
         mMessageBtn = _F_Button.buttonWithTexture(gameObject, "MessageBtn", ResourceCache.getInstance().atlas("Image/pic_menu"), "ly", gameObject, "btnFunction", 6);
         mMessageBtn.transform.localPosition = new Vector3(240, -250, 0);
+
+        mLeftBtn = _F_Button.buttonWithTexture(gameObject, "LeftBtn", ResourceCache.getInstance().atlas("Image/pic_menu"), "left", gameObject, "btnFunction", 0);
+        mLeftBtn.transform.localPosition = new Vector3(-520, 0, 0);
+
+        mRightBtn = _F_Button.buttonWithTexture(gameObject, "RightBtn", ResourceCache.getInstance().atlas("Image/pic_menu"), "right", gameObject, "btnFunction", 1);
+        mRightBtn.transform.localPosition = new Vector3(520, 0, 0);
+        changeBtn();
     }
 
     public void addBtns()
