@@ -40,12 +40,13 @@ namespace UnityEngine
 		/// </summary>
 		public static void reset()
 		{
-			foreach (GameObject go in GameObject.sAll.ToArray()) if (!go.mIsAsset) go.destroyNow();
+			foreach (GameObject go in GameObject.sAll.ToArray()) if (!go.inAsset) go.destroyNow();
 			sDestroyQueue.Clear();
 			sStartQueue.Clear();
 			sInvokes.Clear();
 			sCoroutines.Clear();
 			sQuit = false;
+			mRealTime = false;
 			sFixedAccumulator = 0;
 			Time.time = 0;
 			Input.clear();
@@ -216,7 +217,7 @@ namespace UnityEngine
 					return;
 				case "tap":
 				case "type":
-					GameObject target = findTarget(arg);
+					GameObject target = GameObject.find(arg, true);
 					if (target == null) Console.WriteLine("device: nothing named " + arg);
 					else if (words[0] == "tap") UICamera.tap(target);
 					else UICamera.type(target, words.Length > 2 ? words[2] : string.Empty);
@@ -242,15 +243,6 @@ namespace UnityEngine
 		{
 			float f;
 			return float.TryParse(s, NumberStyles.Float, CultureInfo.InvariantCulture, out f) ? f : 0;
-		}
-
-		// The active object with that name, or whose path ends with it; the last one made wins.
-		static GameObject findTarget(string name)
-		{
-			GameObject found = null;
-			foreach (GameObject go in GameObject.sAll)
-				if (go.activeInHierarchy && (go.name == name || go.path().EndsWith("/" + name)) && go.collider != null) found = go;
-			return found;
 		}
 
 		static void show()

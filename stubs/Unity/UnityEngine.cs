@@ -76,6 +76,9 @@ namespace UnityEngine
 			}
 		}
 
+		// Part of an asset (a loaded prefab), which is never in the scene.
+		internal bool inAsset { get { return transform.parent == null ? mIsAsset : transform.parent.gameObject.inAsset; } }
+
 		public void SetActive(bool value)
 		{
 			mActiveSelf = value;
@@ -159,11 +162,13 @@ namespace UnityEngine
 		}
 
 		// By name, or by a path whose end is the name ("ContactUI/BackBtn"); the last match wins.
-		public static GameObject Find(string name)
+		public static GameObject Find(string name) { return find(name, false); }
+
+		internal static GameObject find(string name, bool withCollider)
 		{
 			GameObject found = null;
 			foreach (GameObject go in sAll.ToArray())
-				if (go.activeInHierarchy && (go.name == name || go.path().EndsWith("/" + name))) found = go;
+				if (go.activeInHierarchy && ("/" + go.path()).EndsWith("/" + name) && (!withCollider || go.collider != null)) found = go;
 			return found;
 		}
 
