@@ -23,8 +23,9 @@ public class FadeTests
 		Scene.device("wait 0.55");
 		Assert.Equal(new[] { "done" }, calls.mCalls);
 		Assert.Null(UICamera.mainCamera.gameObject.collider);
-		Scene.device("wait 1");
 		TweenerColorScene tween = Controller.getInstance().GetComponent<TweenerColorScene>();
+		Assert.True(tween.enabled);
+		Scene.device("wait 1");
 		Assert.False(tween.enabled);
 		Assert.Single(calls.mCalls);
 
