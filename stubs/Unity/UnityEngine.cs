@@ -35,8 +35,6 @@ namespace UnityEngine
 			copy.refreshActive();
 			return copy;
 		}
-
-		public override string ToString() { return name + " (" + GetType().Name + ")"; }
 	}
 
 	public class GameObject : Object
@@ -311,11 +309,6 @@ namespace UnityEngine
 			Player.sInvokes.RemoveAll(i => i.mTarget == this && i.mMethod == methodName);
 		}
 
-		public bool IsInvoking(string methodName)
-		{
-			return Player.sInvokes.Exists(i => i.mTarget == this && i.mMethod == methodName);
-		}
-
 		public Coroutine StartCoroutine(IEnumerator routine)
 		{
 			Coroutine c = new Coroutine { mRoutine = routine, mOwner = this };
@@ -351,8 +344,6 @@ namespace UnityEngine
 			}
 		}
 
-		public int childCount { get { return children().Length; } }
-
 		public Matrix4x4 localToWorldMatrix
 		{
 			get
@@ -375,7 +366,6 @@ namespace UnityEngine
 		}
 
 		public Vector3 eulerAngles { get { return rotation.eulerAngles; } set { rotation = Quaternion.Euler(value); } }
-		public Vector3 localEulerAngles { get { return localRotation.eulerAngles; } set { localRotation = Quaternion.Euler(value); } }
 		public Vector3 lossyScale
 		{
 			get

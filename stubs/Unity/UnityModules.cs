@@ -88,7 +88,6 @@ namespace UnityEngine
 
 		public void SetTexture(string property, Texture t) { if (property == "_MainTex") mainTexture = t; else mProperties[property] = t; }
 		public void SetColor(string property, Color c) { mProperties[property] = c; }
-		public Color GetColor(string property) { object c; return mProperties.TryGetValue(property, out c) ? (Color)c : Color.white; }
 	}
 
 	public class Mesh : Object
@@ -283,7 +282,6 @@ namespace UnityEngine
 
 	public class AudioClip : Object
 	{
-		public float length;
 	}
 
 	public class AudioSource : Behaviour

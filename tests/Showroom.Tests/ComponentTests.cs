@@ -7,16 +7,6 @@ using Xunit;
 /// </summary>
 public class ComponentTests
 {
-	static GameObject meshObject(string name, Transform parent, Vector3 position)
-	{
-		GameObject go = new GameObject(name);
-		go.transform.parent = parent;
-		go.transform.localPosition = position;
-		go.AddComponent<MeshFilter>().sharedMesh = new Mesh { vertices = new[] { new Vector3(-1, 0, -1), new Vector3(1, 2, 1) } };
-		go.AddComponent<MeshRenderer>();
-		return go;
-	}
-
 	[Fact]
 	public void CarLightsSetFlareBrightnessFromTheCamera()
 	{
@@ -42,8 +32,8 @@ public class ComponentTests
 	{
 		Scene.start();
 		GameObject model = new GameObject("model");
-		Renderer a = meshObject("a", model.transform, Vector3.zero).renderer;
-		Renderer b = meshObject("b", model.transform, new Vector3(2, 0, 0)).renderer;
+		Renderer a = Scene.meshPart("a", model.transform, Vector3.zero).renderer;
+		Renderer b = Scene.meshPart("b", model.transform, new Vector3(2, 0, 0)).renderer;
 		CombineMeshs combine = model.AddComponent<CombineMeshs>();
 		Scene.device("wait 0.05");
 		Transform merged = model.transform.FindChild("Diffuse");
@@ -66,7 +56,7 @@ public class ComponentTests
 		point.AddComponent<FeaturePointAnimate>();
 		Scene.device("wait 1");
 		Assert.Equal(60, float.Parse(fps.mLab.text.Substring(4)), 2);
-		Assert.InRange(point.transform.localEulerAngles.z, 259, 263);
+		Assert.InRange(point.transform.localRotation.eulerAngles.z, 259, 263);
 
 		Screen.width = 2272;
 		GameObject wide = new GameObject("wide");

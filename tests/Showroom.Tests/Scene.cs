@@ -33,6 +33,19 @@ static class Scene
 		device("tap ClickBtn", "wait 2.1", "tap " + index + "_box", "wait 2.1");
 	}
 
+	/// <summary>
+	/// A part with a two-by-two mesh and a renderer, under the parent.
+	/// </summary>
+	public static GameObject meshPart(string name, Transform parent, Vector3 position)
+	{
+		GameObject go = new GameObject(name);
+		go.transform.parent = parent;
+		go.transform.localPosition = position;
+		go.AddComponent<MeshFilter>().sharedMesh = new Mesh { vertices = new[] { new Vector3(-1, 0, -1), new Vector3(1, 2, 1) } };
+		go.AddComponent<MeshRenderer>();
+		return go;
+	}
+
 	public static GameObject find(string name) { return GameObject.Find(name); }
 
 	public static string label(string name) { return find(name).GetComponentInChildren<UILabel>().text; }

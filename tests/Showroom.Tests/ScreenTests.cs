@@ -93,7 +93,7 @@ public class ScreenTests
 
 		Camera.main.GetComponent<ProductFeature>().destroyFeature();
 		Scene.device("wait 0.6");
-		float yaw = Scene.model().transform.localEulerAngles.y;
+		float yaw = Scene.model().transform.localRotation.eulerAngles.y;
 		Assert.True(yaw < 0.5f || yaw > 359.4f, "yaw " + yaw);
 	}
 

@@ -10,14 +10,8 @@ public class ToolTests
 	{
 		GameObject go = new GameObject("model");
 		go.transform.localScale = new Vector3(2, 2, 2);
-		foreach (string name in new[] { "body", "Left" })
-		{
-			GameObject part = new GameObject(name);
-			part.transform.parent = go.transform;
-			part.transform.localPosition = name == "Left" ? new Vector3(5, 0, 0) : Vector3.zero;
-			part.AddComponent<MeshFilter>().sharedMesh = new Mesh { vertices = new[] { new Vector3(-1, 0, -1), new Vector3(1, 2, 1) } };
-			part.AddComponent<MeshRenderer>();
-		}
+		Scene.meshPart("body", go.transform, Vector3.zero);
+		Scene.meshPart("Left", go.transform, new Vector3(5, 0, 0));
 		return go;
 	}
 
