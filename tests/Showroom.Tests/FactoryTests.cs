@@ -4,7 +4,7 @@ using Xunit;
 /// <summary>
 /// The _F_ factories build what their code says, and what they build answers taps and tweens.
 /// </summary>
-public class FactoryTests : IGrid
+public class FactoryTests
 {
 	static UIAtlas atlas(string name) { return ResourceCache.getInstance().atlas("Image/" + name); }
 
@@ -68,21 +68,16 @@ public class FactoryTests : IGrid
 		Assert.Same(font, Scene.find("root/font"));
 	}
 
-	public void addItems(GameObject grid)
-	{
-		for (int i = 0; i < 3; i++) NGUITools.AddChild(grid).name = "item" + i;
-	}
-
 	[Fact]
 	public void GridsScrollViewsAndScrollBarsLayOutTheirItems()
 	{
 		Scene.start();
 		GameObject root = new GameObject("root");
 		Screen.width = 2272;
-		GameObject grid = _F_Grid.gridWithObjects(root, UIGrid.Arrangement.Horizontal, new Vector4(0, 0, 800, 400), new Vector2(4, 4), new Vector2(120, 80), this);
+		GameObject grid = _F_Grid.gridWithObjects(root, UIGrid.Arrangement.Horizontal, new Vector4(0, 0, 800, 400), new Vector2(4, 4), new Vector2(120, 80), new Items());
 		Screen.width = 1136;
 		UIScrollBar bar = _F_ScrollBar.scrollBarWithObject(root, UIScrollBar.Direction.Vertical, atlas("pic_menu"), "td", atlas("pic_menu"), "dd");
-		GameObject list = _F_ScrollView.gridWithObjects(root, UIGrid.Arrangement.Vertical, new Vector4(0, 0, 800, 400), new Vector2(4, 4), new Vector2(120, 80), this, bar);
+		GameObject list = _F_ScrollView.gridWithObjects(root, UIGrid.Arrangement.Vertical, new Vector4(0, 0, 800, 400), new Vector2(4, 4), new Vector2(120, 80), new Items(), bar);
 		Scene.device("wait 0.05");
 
 		Assert.Equal(1600, grid.transform.parent.GetComponent<UIPanel>().clipRange.z);
@@ -127,4 +122,10 @@ public class FactoryTests : IGrid
 	}
 }
 
-public interface IGrid : _F_GridEvent, _F_ScrollViewEvent { }
+class Items : _F_GridEvent, _F_ScrollViewEvent
+{
+	public void addItems(GameObject grid)
+	{
+		for (int i = 0; i < 3; i++) NGUITools.AddChild(grid).name = "item" + i;
+	}
+}
