@@ -59,6 +59,15 @@ namespace UnityEngine
 			Time.time += FRAME;
 			runStarts();
 
+			sFixedAccumulator += FRAME;
+			while (sFixedAccumulator >= FIXED_STEP)
+			{
+				Time.deltaTime = FIXED_STEP;
+				callAll("FixedUpdate");
+				sFixedAccumulator -= FIXED_STEP;
+			}
+			Time.deltaTime = FRAME;
+			callAll("Update");
 			foreach (PendingInvoke i in sInvokes.FindAll(i => i.mTime <= Time.time))
 			{
 				sInvokes.Remove(i);
@@ -72,15 +81,6 @@ namespace UnityEngine
 				else if ((waiting == null || waiting.isDone) && !step(c)) sCoroutines.Remove(c);
 			}
 
-			sFixedAccumulator += FRAME;
-			while (sFixedAccumulator >= FIXED_STEP)
-			{
-				Time.deltaTime = FIXED_STEP;
-				callAll("FixedUpdate");
-				sFixedAccumulator -= FIXED_STEP;
-			}
-			Time.deltaTime = FRAME;
-			callAll("Update");
 			callAll("LateUpdate");
 			callAll("OnGUI");
 
@@ -174,6 +174,7 @@ namespace UnityEngine
 		public static void run(TextReader input)
 		{
 			mRealTime = true;
+			runFrames(FRAME);
 			Queue<string> lines = new Queue<string>();
 			bool ended = false;
 			Thread reader = new Thread(() =>

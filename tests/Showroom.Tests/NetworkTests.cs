@@ -125,6 +125,7 @@ public class NetworkTests
 		Assert.NotNull(Scene.find("_rorateLoadingUI"));
 		Scene.device("wait 0.2");
 		Assert.Null(Scene.find("_rorateLoadingUI"));
+		Assert.Empty(Debug.errors);
 		Assert.True(UICamera.mainCamera.GetComponent<UICamera>().useTouch);
 		Assert.Contains("share: menu", Scene.printed("tap ShareBtn"));
 	}

@@ -1,3 +1,5 @@
+using System;
+using System.IO;
 using System.Linq;
 using UnityEngine;
 using Xunit;
@@ -26,6 +28,17 @@ public class ScreenTests
 
 		Scene.start("--android");
 		Assert.NotNull(Scene.find("LoginUI/ExitBtn"));
+
+		// As Program.Main joins it: the first line of a piped script reaches the login screen.
+		Player.reset();
+		Program.buildScene(new string[0]);
+		TextWriter before = Console.Out;
+		StringWriter output = new StringWriter();
+		Console.SetOut(output);
+		try { Player.run(new StringReader("tap ClickBtn\nwait 1.1\n")); }
+		finally { Console.SetOut(before); Player.mRealTime = false; }
+		Assert.DoesNotContain("nothing named", output.ToString());
+		Assert.NotNull(Scene.find("SelectUI/BackBtn"));
 	}
 
 	[Fact]
