@@ -38,7 +38,7 @@ public class UIWidget : MonoBehaviour
 
 public class UISprite : UIWidget
 {
-	public enum Type { Simple, Sliced, Tiled, Filled }
+	public enum Type { Simple, Sliced }
 
 	public UIAtlas atlas;
 	public string spriteName;
@@ -58,7 +58,7 @@ public class UISlicedSprite : UISprite { }
 
 public class UILabel : UIWidget
 {
-	public enum Overflow { ShrinkContent, ClampContent, ResizeFreely, ResizeHeight }
+	public enum Overflow { ShrinkContent, ResizeFreely, ResizeHeight }
 
 	public string text = string.Empty;
 	public UIFont font;
@@ -216,7 +216,6 @@ public class UIImageButton : MonoBehaviour
 	public string hoverSprite;
 	public string pressedSprite;
 
-	void OnHover(bool isOver) { show(isOver ? hoverSprite : normalSprite); }
 	void OnPress(bool pressed) { show(pressed ? pressedSprite : normalSprite); }
 
 	void show(string spriteName)
@@ -341,15 +340,6 @@ public class TweenColor : UITweener
 		Color c = from * (1f - factor) + to * factor;
 		foreach (UIWidget w in GetComponentsInChildren<UIWidget>()) w.color = c;
 	}
-
-	public static TweenColor Begin(GameObject go, float duration, Color color)
-	{
-		TweenColor tween = Begin<TweenColor>(go, duration);
-		UIWidget w = go.GetComponentInChildren<UIWidget>();
-		tween.from = w == null ? Color.white : w.color;
-		tween.to = color;
-		return tween;
-	}
 }
 
 public class TweenPosition : UITweener
@@ -358,14 +348,6 @@ public class TweenPosition : UITweener
 	public Vector3 to;
 
 	protected override void OnUpdate(float factor, bool isFinished) { transform.localPosition = from * (1f - factor) + to * factor; }
-
-	public static TweenPosition Begin(GameObject go, float duration, Vector3 pos)
-	{
-		TweenPosition tween = Begin<TweenPosition>(go, duration);
-		tween.from = go.transform.localPosition;
-		tween.to = pos;
-		return tween;
-	}
 }
 
 public class TweenScale : UITweener
@@ -459,7 +441,7 @@ public class UICamera : MonoBehaviour
 
 public class UIDrawCall
 {
-	public enum Clipping { None, AlphaClip, SoftClip }
+	public enum Clipping { None, SoftClip }
 }
 
 public class UIPanel : MonoBehaviour
@@ -472,7 +454,7 @@ public class UIPanel : MonoBehaviour
 
 public class UIScrollView : MonoBehaviour
 {
-	public enum Movement { Horizontal, Vertical, Unrestricted, Custom }
+	public enum Movement { Horizontal, Vertical }
 
 	public Vector3 scale = new Vector3(1, 0, 0);
 	public Movement movement = Movement.Horizontal;

@@ -7,8 +7,8 @@ using System.Text.Json;
 namespace cn.sharesdk.unity3d
 {
 	public enum PlatformType { SinaWeibo = 1, WeChatSession = 22, WeChatTimeline = 23, WeChatFav = 37 }
-	public enum MenuArrowDirection { Up = 1, Down = 2, Left = 4, Right = 8, Any = 15 }
-	public enum ResponseState { Begin = 0, Success = 1, Fail = 2, Cancel = 3 }
+	public enum MenuArrowDirection { Up = 1 }
+	public enum ResponseState { Success = 1, Fail = 2, Cancel = 3 }
 
 	public delegate void ShareResultEvent(ResponseState state, PlatformType type, Hashtable shareInfo, Hashtable error, bool end);
 

@@ -28,7 +28,6 @@ namespace UnityEngine
 
 		public static Vector3 operator +(Vector3 a, Vector3 b) { return new Vector3(a.x + b.x, a.y + b.y, a.z + b.z); }
 		public static Vector3 operator -(Vector3 a, Vector3 b) { return new Vector3(a.x - b.x, a.y - b.y, a.z - b.z); }
-		public static Vector3 operator -(Vector3 a) { return new Vector3(-a.x, -a.y, -a.z); }
 		public static Vector3 operator *(Vector3 a, float d) { return new Vector3(a.x * d, a.y * d, a.z * d); }
 		public static Vector3 operator *(float d, Vector3 a) { return a * d; }
 		public static Vector3 operator /(Vector3 a, float d) { return new Vector3(a.x / d, a.y / d, a.z / d); }
@@ -272,8 +271,6 @@ namespace UnityEngine
 	public static class Random
 	{
 		static System.Random sRandom = new System.Random();
-		// Unity's int Range excludes max; its float Range includes both ends.
 		public static int Range(int min, int max) { return max > min ? sRandom.Next(min, max) : min; }
-		public static float Range(float min, float max) { return min + (float)sRandom.NextDouble() * (max - min); }
 	}
 }

@@ -8,10 +8,10 @@ using System.IO;
 
 namespace UnityEngine
 {
-	public enum CameraClearFlags { Skybox = 1, SolidColor = 2, Depth = 3, Nothing = 4 }
-	public enum ScreenOrientation { Unknown, Portrait, PortraitUpsideDown, LandscapeLeft, LandscapeRight, AutoRotation }
-	public enum RuntimePlatform { OSXEditor = 0, OSXPlayer = 1, WindowsPlayer = 2, WindowsEditor = 7, IPhonePlayer = 8, Android = 11, LinuxPlayer = 13 }
-	public enum TouchPhase { Began, Moved, Stationary, Ended, Canceled }
+	public enum CameraClearFlags { Skybox = 1, Depth = 3 }
+	public enum ScreenOrientation { Portrait, LandscapeLeft }
+	public enum RuntimePlatform { WindowsPlayer = 2, IPhonePlayer = 8, Android = 11 }
+	public enum TouchPhase { Moved }
 
 	public class Camera : Behaviour
 	{
@@ -76,7 +76,6 @@ namespace UnityEngine
 		public Texture mainTexture;
 		Dictionary<string, object> mProperties = new Dictionary<string, object>();
 
-		public Material() { }
 		public Material(Shader shader) { this.shader = shader; name = shader == null ? string.Empty : shader.name; }
 		public Material(Material source)
 		{
@@ -93,17 +92,6 @@ namespace UnityEngine
 	public class Mesh : Object
 	{
 		public Vector3[] vertices = new Vector3[0];
-
-		public Bounds bounds
-		{
-			get
-			{
-				if (vertices.Length == 0) return new Bounds();
-				Bounds b = new Bounds(vertices[0], Vector3.zero);
-				foreach (Vector3 v in vertices) b.Encapsulate(v);
-				return b;
-			}
-		}
 
 		public void CombineMeshes(CombineInstance[] combine)
 		{
@@ -184,10 +172,7 @@ namespace UnityEngine
 		public List<Vector3> points() { return new List<Vector3>(mPoints); }
 	}
 
-	public class Collider : Component
-	{
-		public bool enabled = true;
-	}
+	public class Collider : Component { }
 
 	public class BoxCollider : Collider
 	{

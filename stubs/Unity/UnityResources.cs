@@ -253,7 +253,6 @@ namespace UnityEngine
 		}
 
 		public bool isDone { get { return mDone; } }
-		public byte[] bytes { get { return mBytes; } }
 		public string text { get { return Encoding.UTF8.GetString(mBytes); } }
 		public Texture2D texture { get { return Texture2D.fromBytes(mBytes); } }
 		public AssetBundle assetBundle { get { return new AssetBundle { mainAsset = new TextAsset { text = text, name = Path.GetFileName(url) } }; } }
