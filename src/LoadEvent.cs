@@ -3,5 +3,5 @@
 /// </summary>
 public interface LoadEvent
 {
-    void loadSuccess(UnityEngine.Object _obj, string _name);
+	void loadSuccess(UnityEngine.Object _obj, string _name);
 }

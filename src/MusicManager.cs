@@ -25,17 +25,24 @@ public class MusicManager : MonoBehaviour
         mAudioSource.loop = true;
     }
 
-    public void AddAudioClip(AudioClip clip, string tag)
+    public void AddAudioClip(AudioClip clip, string audioTag)
     {
-        mClips.Add(new ManagedAudioClip(clip, tag, 0));
+        mClips.Add(new ManagedAudioClip(clip, audioTag, 0));
     }
 
     /// <summary>
     /// Plays the index-th clip of that tag; null where there is none.
     /// </summary>
-    public AudioClip Play(string tag, int index)
+    public AudioClip Play(string audioTag, int index)
     {
-        List<ManagedAudioClip> tagged = mClips.FindAll(c => c.audioTag == tag);
+        List<ManagedAudioClip> tagged = new List<ManagedAudioClip>();
+        foreach (ManagedAudioClip c in mClips)
+        {
+            if (c.audioTag == audioTag)
+            {
+                tagged.Add(c);
+            }
+        }
         if (index < 0 || index >= tagged.Count)
         {
             return null;

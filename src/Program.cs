@@ -38,9 +38,9 @@ public class Program
 		controller.m3DScene = scene3D;
 		controller.mAR = ar;
 		FTMusicManger music = controllerObj.AddComponent<FTMusicManger>();
-		music.mBgMusic = new AudioClip[] { new AudioClip { name = "bgMusic0" } };
-		music.mLoginMusic = new AudioClip[] { new AudioClip { name = "loginMusic0" } };
-		music.mSceneMusic = new AudioClip[] { new AudioClip { name = "sceneMusic0" } };
+		music.mBgMusic = new AudioClip[] { clip("bgMusic0") };
+		music.mLoginMusic = new AudioClip[] { clip("loginMusic0") };
+		music.mSceneMusic = new AudioClip[] { clip("sceneMusic0") };
 		controllerObj.AddComponent<ShareController>();
 		controllerObj.AddComponent<LoadRes>();
 
@@ -84,5 +84,12 @@ public class Program
 		GameObject go = new GameObject(name);
 		go.SetActive(false);
 		return go;
+	}
+
+	static AudioClip clip(string name)
+	{
+		AudioClip audioClip = new AudioClip();
+		audioClip.name = name;
+		return audioClip;
 	}
 }
