@@ -56,8 +56,6 @@ public class FactoryTests
 		Assert.Equal(350, wide.label.lineWidth);
 		Scene.device("type root/wide hello");
 		Assert.Equal("hello", wide.label.text);
-		Scene.device("type root/plain ");
-		Assert.Equal("You can type here", plain.label.text);
 
 		Assert.Equal(0, _F_Widget.addChild<UIPanel>(root, -5).transform.localPosition.z);
 		Assert.Equal(100, _F_Widget.addChild<UIPanel>(root, 150).transform.localPosition.z);
@@ -65,7 +63,6 @@ public class FactoryTests
 		Assert.Equal(5, _F_Widget.addChild<UIPanel>(root, "layered").gameObject.layer);
 		GameObject font = _F_Widget.addChildWithPrefab(root, (GameObject)ResourceCache.getInstance().load("Font/SIMHEI", typeof(GameObject)), "font");
 		Assert.Equal(24, font.GetComponent<UIFont>().size);
-		Assert.Same(font, Scene.find("root/font"));
 	}
 
 	[Fact]

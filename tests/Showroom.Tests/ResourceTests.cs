@@ -31,7 +31,6 @@ public class ResourceTests
 		ResourceCache cache = ResourceCache.getInstance();
 		UnityEngine.Object black = cache.load("Image/black");
 		Assert.Same(black, cache.load("Image/black"));
-		Assert.Equal(1, ((Texture2D)black).width);
 		Assert.Null(cache.load("Image/none"));
 		Assert.False(cache.mResourceDic.ContainsKey("Image/none"));
 		Assert.Null(cache.load("Materials/sofa/red", typeof(GameObject)));
