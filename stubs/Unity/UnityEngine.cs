@@ -7,7 +7,7 @@ using System.Reflection;
 
 namespace UnityEngine
 {
-	public enum SendMessageOptions { RequireReceiver, DontRequireReceiver }
+	public enum SendMessageOptions { DontRequireReceiver }
 
 	public class Object
 	{
@@ -147,14 +147,11 @@ namespace UnityEngine
 
 		public void SendMessage(string methodName, object value, SendMessageOptions options)
 		{
-			bool received = false;
 			foreach (Component c in mComponents.ToArray())
 			{
 				Behaviour b = c as Behaviour;
-				if (b != null && !c.mDestroyed && b.call(methodName, value)) received = true;
+				if (b != null && !c.mDestroyed) b.call(methodName, value);
 			}
-			if (!received && options == SendMessageOptions.RequireReceiver)
-				Debug.LogError("SendMessage " + methodName + " has no receiver!");
 		}
 
 		// By name, or by a path whose end is the name ("ContactUI/BackBtn"); the last match wins.
@@ -253,10 +250,10 @@ namespace UnityEngine
 		}
 
 		// Finds the method by name on this type or its bases, private ones too, as Unity does.
-		internal bool call(string methodName, object arg = null)
+		internal void call(string methodName, object arg = null)
 		{
 			MethodInfo m = find(GetType(), methodName);
-			if (m == null) return false;
+			if (m == null) return;
 			ParameterInfo[] ps = m.GetParameters();
 			try
 			{
@@ -266,7 +263,6 @@ namespace UnityEngine
 			{
 				Debug.LogError(methodName + ": " + e.InnerException);
 			}
-			return true;
 		}
 
 		static MethodInfo find(Type type, string methodName)

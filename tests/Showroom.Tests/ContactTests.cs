@@ -51,7 +51,7 @@ public class ContactTests
 	public void AnyOtherReplyShowsFailureAndAnErrorShowsNothing()
 	{
 		ContactUI contact = open(Scene.messageServer());
-		contact.gameObject.SendMessage("receiveFromMessage", "false", SendMessageOptions.RequireReceiver);
+		contact.gameObject.SendMessage("receiveFromMessage", "false", SendMessageOptions.DontRequireReceiver);
 		Assert.Equal("[ff0000]留言失败！请检查网络...", contact.mWarningLab.text);
 
 		contact = open("http://127.0.0.1:9/");
