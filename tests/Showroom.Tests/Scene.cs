@@ -55,12 +55,14 @@ static class Scene
 	/// <summary>
 	/// What the device printed while the commands ran.
 	/// </summary>
-	public static string printed(params string[] commands)
+	public static string printed(params string[] commands) { return printed(() => device(commands)); }
+
+	public static string printed(Action run)
 	{
 		TextWriter before = Console.Out;
 		StringWriter output = new StringWriter();
 		Console.SetOut(output);
-		try { device(commands); }
+		try { run(); }
 		finally { Console.SetOut(before); }
 		return output.ToString();
 	}

@@ -1,4 +1,3 @@
-using System;
 using System.IO;
 using System.Linq;
 using UnityEngine;
@@ -32,12 +31,8 @@ public class ScreenTests
 		// As Program.Main joins it: the first line of a piped script reaches the login screen.
 		Player.reset();
 		Program.buildScene(new string[0]);
-		TextWriter before = Console.Out;
-		StringWriter output = new StringWriter();
-		Console.SetOut(output);
-		try { Player.run(new StringReader("tap ClickBtn\nwait 1.1\n")); }
-		finally { Console.SetOut(before); Player.mRealTime = false; }
-		Assert.DoesNotContain("nothing named", output.ToString());
+		string output = Scene.printed(() => Player.run(new StringReader("tap ClickBtn\nwait 1.1\n")));
+		Assert.DoesNotContain("nothing named", output);
 		Assert.NotNull(Scene.find("SelectUI/BackBtn"));
 	}
 
