@@ -185,8 +185,8 @@ public class ContactUI : MonoBehaviour {
     }
 
     /// <summary>
-    /// Reached only when the server returned non-empty text; a network error is only logged by
-    /// HttpRequest and never reaches here, so mIsSend stays true after an error.
+    /// Reached with the server's non-empty reply, or with the error text when the request failed,
+    /// so mIsSend is cleared either way.
     /// </summary>
     void receiveFromMessage(string _result)
     {

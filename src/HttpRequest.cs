@@ -80,6 +80,7 @@ public class HttpRequest {
             {
                 //失败
                 Debug.LogError(mWWW.error);
+                netWorkStringCompleted(mWWW.error);
             }
             else
             {

@@ -48,7 +48,7 @@ public class ContactTests
 	}
 
 	[Fact]
-	public void AnyOtherReplyShowsFailureAndAnErrorShowsNothing()
+	public void AnyOtherReplyOrANetworkErrorShowsFailureAndAllowsAnotherSend()
 	{
 		ContactUI contact = open(Scene.messageServer());
 		contact.gameObject.SendMessage("receiveFromMessage", "false", SendMessageOptions.DontRequireReceiver);
@@ -56,10 +56,12 @@ public class ContactTests
 
 		contact = open("http://127.0.0.1:9/");
 		Scene.device("type NameInput hello", "tap SendBtn");
-		Scene.until(() => Debug.errors.Count > 1);
-		Scene.device("wait 0.1");
+		Scene.until(() => contact.mWarningLab != null);
 		Assert.Contains(Debug.errors, e => e.Contains("refused"));
-		Assert.Null(contact.mWarningLab);
+		Assert.Equal("[ff0000]留言失败！请检查网络...", contact.mWarningLab.text);
+		Assert.False(contact.mIsSend);
+		Scene.device("tap SendBtn");
+		Assert.True(contact.mIsSend);
 		Scene.device("tap ContactUI/BackBtn");
 		Assert.Null(Scene.find("ContactUI"));
 	}

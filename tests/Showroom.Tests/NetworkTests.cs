@@ -70,7 +70,7 @@ public class NetworkTests
 	}
 
 	[Fact]
-	public void EmptyRepliesErrorsAndStoppedRequestsAreNotDelivered()
+	public void EmptyRepliesAndStoppedRequestsAreNotDeliveredAndErrorsAreLoggedAndDelivered()
 	{
 		Scene.start();
 		Receiver r = receiver();
@@ -78,13 +78,16 @@ public class NetworkTests
 		HttpRequest empty = new HttpRequest("{}", r.gameObject, "receive", Constant.mMethod);
 		empty.sendMessage();
 		Assert.True(settle(empty));
+		Assert.Null(r.mReply);
 
 		reply(null);
 		HttpRequest failing = new HttpRequest("{}", r.gameObject, "receive", Constant.mMethod);
 		failing.sendMessage();
 		Assert.True(settle(failing));
 		Assert.Single(Debug.errors);
+		Assert.Equal(Debug.errors[0], r.mReply);
 
+		r.mReply = null;
 		HttpRequest stopped = new HttpRequest("{}", r.gameObject, "receive", Constant.mMethod);
 		stopped.mIfStop = true;
 		stopped.sendMessage();
