@@ -79,7 +79,7 @@ public class ProductFeature : MonoBehaviour
 
 		//距离大小
 		distance = UnityEngine.Random.Range(20, 30);
-		baseObject.parent.localRotation = new Quaternion(0f,0f,0f,0f);
+		baseObject.parent.localRotation = Quaternion.identity;
 		//百科内容
 		productDetail.GetComponentInChildren<UILabel>().text = feature.info;
 		//变量初始化
@@ -98,11 +98,11 @@ public class ProductFeature : MonoBehaviour
 		if(lineRenderer!=null){
 			lineRenderer.SetVertexCount(0);
 		}
-		LineInit();
 		//FeatureTag标记产品特征
 
 		FeatureTag = false;
 		BeforeFocus();
+		LineInit();
 	}
 
 	public void closeFeatureDetail() {
@@ -133,6 +133,7 @@ public class ProductFeature : MonoBehaviour
 		// Width follows distance: 20 gives 0.01 and 30 gives 0.015.
 		float wide = 0.01f * distance / 20;
 		lineRenderer.SetWidth(wide,wide);
+		Destroy(lineRenderer.material);
 		lineRenderer.material = new Material(Shader.Find("Particles/Alpha Blended"));
 		lineRenderer.material.SetTexture("_MainTex", lineTex);
 		lineRenderer.material.SetColor("_TintColor", new Color(0.49f, 0.71f, 0.8f, 1f));
@@ -248,7 +249,7 @@ public class ProductFeature : MonoBehaviour
 		// 0.5 times the sideways cross vector.
 		endPoint = startPoint + target.localPosition * 0.4f * distance / 30 + v3 * 0.6f * distance / 30;
 		//计算完成将target_转会原来状态			
-		target.rotation = new Quaternion(0f,0f,0f,0f);
+		target.rotation = Quaternion.identity;
 
 		baseRotation = baseObject.rotation;
 		//机身微调

@@ -219,6 +219,11 @@ public class ProductUI : MonoBehaviour {
                 break;
 
             case 3:
+                if (mProductInfo.feature.Count == 0)
+                {
+                    return;
+                }
+
                 Camera.main.GetComponent<ProductFeature>().enabled = true;
                 // Shows the feature at mFeatureIndex, then advances; with 3 features the order is
                 // 0, 1, 2, 0.
@@ -320,13 +325,16 @@ public class ProductUI : MonoBehaviour {
 
     public void changeBtn()
     {
-        // Only one arrow is changed at each end, so the other keeps whatever state it had before.
+        // At each end that arrow is hidden and the other shown, unless the first product is also the
+        // last.
         if (Controller.getInstance().mIndex == 0)  //第一个
         {
             mLeftBtn.SetActive(false);
+            mRightBtn.SetActive(Controller.getInstance().mSModelDetailNode.product.Count > 1);
         }
         else if (Controller.getInstance().mIndex == Controller.getInstance().mSModelDetailNode.product.Count - 1)  //最后一个
         {
+            mLeftBtn.SetActive(true);
             mRightBtn.SetActive(false);
         }
         else

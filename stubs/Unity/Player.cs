@@ -96,9 +96,9 @@ namespace UnityEngine
 				}
 				else
 				{
-					Component c = (Component)o;
-					c.mDestroyed = true;
-					c.gameObject.mComponents.Remove(c);
+					o.mDestroyed = true;
+					Component c = o as Component;
+					if (c != null) c.gameObject.mComponents.Remove(c);
 				}
 			}
 			Input.clear();

@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using UnityEngine;
@@ -85,12 +86,20 @@ public class ScreenTests
 		GameObject detail = Scene.find("productDetail");
 		Assert.Equal("Solid beech frame", Scene.label("productDetail"));
 		Assert.Equal("a0", Scene.find("featuresp").GetComponent<UISprite>().spriteName);
-		Assert.Equal(3, Camera.main.GetComponent<LineRenderer>().points().Count);
+		LineRenderer line = Camera.main.GetComponent<LineRenderer>();
+		Assert.Equal(3, line.points().Count);
 		Assert.True(detail.transform.localScale.x > 0.9f);
 		Assert.NotEqual(cameraBefore, Camera.main.transform.position);
 		Assert.False(Camera.main.GetComponent<TouchFollowRotation>().enabled);
 
-		Scene.device("tap FeatureBtn", "tap FeatureBtn");
+		// The first segment grows from the feature towards the elbow.
+		Scene.device("tap FeatureBtn");
+		List<Vector3> growing = new List<Vector3>();
+		Scene.until(() => { if (line.points()[0] != Vector3.zero) growing.Add(line.points()[1]); return line.points().Count == 3; });
+		Vector3 start = line.points()[0], elbow = line.points()[1];
+		foreach (Vector3 p in growing)
+			Assert.Equal(Vector3.Distance(start, elbow), Vector3.Distance(start, p) + Vector3.Distance(p, elbow), 3);
+		Scene.device("tap FeatureBtn");
 		Assert.Equal("a2", Scene.find("featuresp").GetComponent<UISprite>().spriteName);
 		Scene.device("tap FeatureBtn");
 		Assert.Equal("Solid beech frame", Scene.label("productDetail"));
@@ -103,6 +112,11 @@ public class ScreenTests
 		Scene.device("wait 0.6");
 		float yaw = Scene.model().transform.localRotation.eulerAngles.y;
 		Assert.True(yaw < 0.5f || yaw > 359.4f, "yaw " + yaw);
+
+		Scene.device("tap RightBtn");
+		MainUI.getInstance().mProductUI.mProductInfo.feature = new System.Collections.ArrayList();
+		Scene.device("tap FeatureBtn");
+		Assert.Empty(Debug.errors);
 	}
 
 	[Fact]
@@ -203,6 +217,13 @@ public class ScreenTests
 		Scene.device("tap LeftBtn");
 		Assert.Equal("Floor Lamp", MainUI.getInstance().mProductUI.mProductInfo.name);
 		Assert.Single(Scene.find("3DScene").transform.Cast<Transform>());
+
+		Scene.start();
+		Controller.getInstance().mSModelDetailNode.product = Controller.getInstance().mSModelDetailNode.product.GetRange(0, 2);
+		Scene.device("tap ClickBtn", "wait 2.1", "tap 0_box", "wait 2.1", "tap RightBtn");
+		Assert.NotNull(Scene.find("LeftBtn"));
+		Scene.device("tap LeftBtn");
+		Assert.NotNull(Scene.find("RightBtn"));
 	}
 
 	[Fact]
