@@ -1,7 +1,7 @@
 using UnityEngine;
 using System.Collections.Generic;
 /// <summary>
-/// Merges child meshes into one object per shader at start, keeping the originals hidden so they
+/// Merges child meshes into one object per material at start, keeping the originals hidden so they
 /// can be shown again.
 /// </summary>
 public class CombineMeshs : MonoBehaviour
@@ -19,7 +19,7 @@ public class CombineMeshs : MonoBehaviour
     void CombineMesh()
     {
 
-        Dictionary<Shader, List<MeshFilter>> combineInstances = new Dictionary<Shader, List<MeshFilter>>();
+        Dictionary<Material, List<MeshFilter>> combineInstances = new Dictionary<Material, List<MeshFilter>>();
         MeshFilter[] filters = GetComponentsInChildren<MeshFilter>();
         for (int i = 0; i < filters.Length; i++)
         {
@@ -29,40 +29,40 @@ public class CombineMeshs : MonoBehaviour
             {
                 continue;
             }
-            Shader shader = render.material.shader;
-            if (!combineInstances.ContainsKey(shader))
+            Material material = render.sharedMaterial;
+            if (!combineInstances.ContainsKey(material))
             {
-                combineInstances.Add(shader, new List<MeshFilter>());
+                combineInstances.Add(material, new List<MeshFilter>());
             }
-            combineInstances[shader].Add(filters[i]);
+            combineInstances[material].Add(filters[i]);
         }
 
 
 
-        foreach (var shader in combineInstances.Keys)
+        foreach (var material in combineInstances.Keys)
         {
 
-            GameObject go = new GameObject(shader.name);
+            GameObject go = new GameObject(material.name);
 
             go.transform.parent = transform;
-            CombineInstance[] combiners = new CombineInstance[combineInstances[shader].Count];
+            CombineInstance[] combiners = new CombineInstance[combineInstances[material].Count];
             MeshFilter filter = go.AddComponent<MeshFilter>();
             MeshRenderer render = go.AddComponent<MeshRenderer>();
             //添加已经合并好的组件
             combinedRenders.Add(render);
-            for (int i = 0; i < combineInstances[shader].Count; i++)
+            for (int i = 0; i < combineInstances[material].Count; i++)
             {
-                MeshRenderer r = combineInstances[shader][i].transform.GetComponent<MeshRenderer>();
-                // Every mesh in the group is drawn with the first renderer's material.
+                MeshRenderer r = combineInstances[material][i].transform.GetComponent<MeshRenderer>();
+                // Every mesh in the group shares one material, so the first renderer's serves all.
                 if (i == 0)
                 {
                     render.material = r.material;
                 }
                 originalRenders.Add(r);
-                combiners[i].mesh = combineInstances[shader][i].sharedMesh;
+                combiners[i].mesh = combineInstances[material][i].sharedMesh;
                 // World matrices fit because the new object sits at world origin, which setting
                 // parent keeps.
-                combiners[i].transform = combineInstances[shader][i].transform.localToWorldMatrix;
+                combiners[i].transform = combineInstances[material][i].transform.localToWorldMatrix;
                 //隐藏原始的组件
                 r.enabled = false;
             }

@@ -46,7 +46,7 @@ public class LoadRes : MonoBehaviour{
 
 	public IEnumerator downLoad(Dictionary<string, UnityEngine.Object> _resourceDic, string _name, LoadEvent _event){
 		lock (mLock) {
-			WWW www = new WWW (Constant.mSourceFilePath);
+			WWW www = new WWW (Constant.mSourceFilePath + _name);
 		
 			yield return www;
 		
@@ -58,7 +58,7 @@ public class LoadRes : MonoBehaviour{
 						_event.loadSuccess (null, _name);
 					}
 				} else {
-					Tools.LogError ("下载链接错误:" + www.error + " : " + Constant.mSourceFilePath);
+					Tools.LogError ("下载链接错误:" + www.error + " : " + Constant.mSourceFilePath + _name);
 				}
 			} else {
 				UnityEngine.Object _obj = null;

@@ -36,7 +36,7 @@ public class PlayModelAnimation: MonoBehaviour {
 			}
 		}
 
-		if(Constant.mIF_AUTOPLAY) {
+		if(Constant.mIF_AUTOPLAY && mAnimationNames != null && mAnimationNames.Count > 0) {
 			btnFunction(0);
 		}
 	}

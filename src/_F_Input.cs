@@ -39,7 +39,7 @@ public class _F_Input  {
 		inputLabel.supportEncoding = false;
 		// The line width keeps the text inside the padded box: 400 - 3*2 = 394.
 		inputLabel.lineWidth = Mathf.RoundToInt( 400.0f - inputPadding * 2f );
-		inputLabel.text = "You can type here";
+		inputLabel.text = text;
 		inputLabel.MakePixelPerfect();
 		
 		// Added after both widgets so the collider covers the background and the label.

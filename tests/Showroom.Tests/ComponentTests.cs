@@ -28,18 +28,24 @@ public class ComponentTests
 	}
 
 	[Fact]
-	public void MeshesMergePerShaderAndShowAnimationSwapsBack()
+	public void MeshesMergePerMaterialAndShowAnimationSwapsBack()
 	{
 		Scene.start();
 		GameObject model = new GameObject("model");
 		Renderer a = Scene.meshPart("a", model.transform, Vector3.zero).renderer;
 		Renderer b = Scene.meshPart("b", model.transform, new Vector3(2, 0, 0)).renderer;
+		b.sharedMaterial = a.sharedMaterial;
+		Renderer c = Scene.meshPart("c", model.transform, new Vector3(9, 0, 0)).renderer;
+		c.sharedMaterial.name = "oak";
+		c.sharedMaterial.mainTexture = ResourceCache.getInstance().load("Materials/table/oak") as Texture;
 		CombineMeshs combine = model.AddComponent<CombineMeshs>();
 		Scene.device("wait 0.05");
 		Transform merged = model.transform.FindChild("Diffuse");
 		Assert.Equal(new Vector3(3, 2, 1), merged.renderer.bounds.max);
+		Assert.Null(merged.renderer.material.mainTexture);
+		Assert.Equal("oak", model.transform.FindChild("oak").renderer.material.mainTexture.name);
 		Assert.True(merged.renderer.enabled);
-		Assert.False(a.enabled || b.enabled);
+		Assert.False(a.enabled || b.enabled || c.enabled);
 		combine.ShowAnimation(true);
 		Assert.True(a.enabled && b.enabled);
 		Assert.False(merged.renderer.enabled);
@@ -81,6 +87,8 @@ public class ComponentTests
 		Constant.mIF_AUTOPLAY = true;
 		GameObject other = (GameObject)Object.Instantiate(ResourceCache.getInstance().load("ModelPrefabs/sofa"));
 		new GameObject("auto").AddComponent<PlayModelAnimation>().initInfo(other);
+		GameObject still = (GameObject)Object.Instantiate(ResourceCache.getInstance().load("ModelPrefabs/chair"));
+		new GameObject("still").AddComponent<PlayModelAnimation>().initInfo(still);
 		Constant.mIF_AUTOPLAY = false;
 		Assert.True(other.animation.isPlaying);
 	}

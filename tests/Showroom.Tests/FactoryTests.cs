@@ -49,8 +49,8 @@ public class FactoryTests
 		Assert.Equal(UIWidget.Pivot.Left, label.pivot);
 		Assert.Equal(100, _F_Sprite.spriteWithTexture(root, atlas("pic_menu"), "yy").height);
 
-		UIInput plain = _F_Input.input(root, "plain", atlas("pic_menu"), "tj", "unused").GetComponent<UIInput>();
-		Assert.Equal("You can type here", plain.label.text);
+		UIInput plain = _F_Input.input(root, "plain", atlas("pic_menu"), "tj", "your name").GetComponent<UIInput>();
+		Assert.Equal("your name", plain.label.text);
 		Assert.Equal(394, plain.label.lineWidth);
 		UIInput wide = _F_Input.input(root, "wide", atlas("pic_menu"), "tj", 350, "say").GetComponent<UIInput>();
 		Assert.Equal(350, wide.label.lineWidth);

@@ -54,22 +54,21 @@ public class ResourceTests
 		Scene.start();
 		ResourceCache cache = ResourceCache.getInstance();
 		Loaded loaded = new Loaded();
-		Constant.mSourceFilePath = resource("Image/black.png");
-		cache.loadWWW("black.png", loaded);
+		Constant.mSourceFilePath = resource("") + "/";
+		cache.loadWWW("Image/black.png", loaded);
 		Assert.Empty(loaded.mNames);
 		Scene.until(() => loaded.mNames.Count > 0);
 		Assert.Equal(1, ((Texture2D)loaded.mObjects[0]).height);
-		cache.readToStringWWW("black.png", loaded);
-		Assert.Equal(new[] { "black.png", "black.png" }, loaded.mNames);
+		cache.readToStringWWW("Image/black.png", loaded);
+		Assert.Equal(new[] { "Image/black.png", "Image/black.png" }, loaded.mNames);
 		Assert.Same(loaded.mObjects[0], loaded.mObjects[1]);
 
-		Constant.mSourceFilePath = resource("Json/json_company.json");
-		cache.atlasWWW("company.bundle", loaded);
+		cache.atlasWWW("Json/json_company.json", loaded);
 		Scene.until(() => loaded.mNames.Count > 2);
 		Assert.Contains("company1", ((TextAsset)loaded.mObjects[2]).text);
-		Assert.True(cache.mResourceDic.ContainsKey("company.bundle"));
+		Assert.True(cache.mResourceDic.ContainsKey("Json/json_company.json"));
 
-		Constant.mSourceFilePath = "file:///nothing/here.png";
+		Constant.mSourceFilePath = "file:///nothing/";
 		cache.loadWWW("missing.png", loaded);
 		Scene.until(() => Debug.errors.Count > 0);
 		Assert.StartsWith("下载链接错误", Debug.errors[0]);
