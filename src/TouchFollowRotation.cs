@@ -47,7 +47,11 @@ public class TouchFollowRotation : MonoBehaviour
 		}
 		if (Application.platform == RuntimePlatform.IPhonePlayer || Application.platform == RuntimePlatform.Android) {
 			if (Input.touchCount > 1) {
-				if (Input.GetTouch(0).phase == TouchPhase.Moved || Input.GetTouch(1).phase == TouchPhase.Moved) {
+				// A new pinch starts from where its fingers touched down.
+				if (Input.GetTouch(1).phase == TouchPhase.Began) {
+					oldPosition1 = Input.GetTouch(0).position;
+					oldPosition2 = Input.GetTouch(1).position;
+				} else if (Input.GetTouch(0).phase == TouchPhase.Moved || Input.GetTouch(1).phase == TouchPhase.Moved) {
 					//当前帧两触点的位置  
 					Vector2 tempPosition1 = Input.GetTouch(0).position;
 					Vector2 tempPosition2 = Input.GetTouch(1).position;

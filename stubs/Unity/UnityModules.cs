@@ -11,7 +11,7 @@ namespace UnityEngine
 	public enum CameraClearFlags { Skybox = 1, Depth = 3 }
 	public enum ScreenOrientation { Portrait, LandscapeLeft }
 	public enum RuntimePlatform { WindowsPlayer = 2, IPhonePlayer = 8, Android = 11 }
-	public enum TouchPhase { Moved }
+	public enum TouchPhase { Began, Moved }
 
 	public class Camera : Behaviour
 	{
