@@ -218,9 +218,9 @@ public class ScreenTests
 		Assert.Equal("Floor Lamp", MainUI.getInstance().mProductUI.mProductInfo.name);
 		Assert.Single(Scene.find("3DScene").transform.Cast<Transform>());
 
-		Scene.start();
+		Scene.openProduct(0);
 		Controller.getInstance().mSModelDetailNode.product = Controller.getInstance().mSModelDetailNode.product.GetRange(0, 2);
-		Scene.device("tap ClickBtn", "wait 2.1", "tap 0_box", "wait 2.1", "tap RightBtn");
+		Scene.device("tap RightBtn");
 		Assert.NotNull(Scene.find("LeftBtn"));
 		Scene.device("tap LeftBtn");
 		Assert.NotNull(Scene.find("RightBtn"));
