@@ -66,7 +66,7 @@ public class SwitchSceenUI
 		if(tween == null) {
 			tween = loadingLayer.AddComponent<TweenerColorScene>();
 		}
-		tween.currStyle = UITweener.Style.PingPongOnce;
+		tween.style = UITweener.Style.PingPongOnce;
         tween.eventReceiver = eventRecive;
         tween.callWhenFinished = function;
 		tween.method = UITweener.Method.EaseIn;

@@ -9,7 +9,7 @@ public class _F_ScrollBar {
 		
 		UIScrollBar scrollBar = _F_Widget.addChild<UIScrollBar>( parent );
 		scrollBar.gameObject.name = "ScrollBar";
-		scrollBar.mDir= direction;
+		scrollBar.direction= direction;
 		
 		GameObject barObj = scrollBar.gameObject;
 		// The bar gets its own UIPanel with clipping off.
@@ -19,7 +19,7 @@ public class _F_ScrollBar {
 		/** 背景条	*/
 		UISprite bgSprite = _F_Widget.addChild<UISprite>( barObj );
 		bgSprite.name = "Background";
-		bgSprite.mType = UISprite.Type.Sliced;
+		bgSprite.type = UISprite.Type.Sliced;
 		bgSprite.depth = depth;
 		bgSprite.atlas = atlasBg;
 		bgSprite.spriteName = bgName;
@@ -35,7 +35,7 @@ public class _F_ScrollBar {
 		/** 前景条 */
 		UISprite foreSprite = _F_Widget.addChild<UISprite>( barObj );
 		foreSprite.name = "Foreground";
-		foreSprite.mType = UISprite.Type.Sliced;
+		foreSprite.type = UISprite.Type.Sliced;
 		// The foreground draws one depth above the background.
 		foreSprite.depth = depth + 1;
 		foreSprite.atlas = atlasFor;

@@ -42,7 +42,7 @@ public class UISprite : UIWidget
 
 	public UIAtlas atlas;
 	public string spriteName;
-	public Type mType = Type.Simple;
+	public Type type = Type.Simple;
 
 	/// <summary>
 	/// Takes the size of the sprite's entry in its atlas.
@@ -268,7 +268,7 @@ public abstract class UITweener : MonoBehaviour
 	/// <summary>
 	/// Setting the style restarts the tween from its beginning.
 	/// </summary>
-	public Style currStyle
+	public Style style
 	{
 		get { return mStyle; }
 		set
@@ -325,7 +325,7 @@ public abstract class UITweener : MonoBehaviour
 		T tween = go.GetComponent<T>();
 		if (tween == null) tween = go.AddComponent<T>();
 		tween.duration = duration;
-		tween.currStyle = Style.Once;
+		tween.style = Style.Once;
 		return tween;
 	}
 }
@@ -467,7 +467,7 @@ public class UIScrollBar : MonoBehaviour
 {
 	public enum Direction { Horizontal, Vertical }
 
-	public Direction mDir = Direction.Horizontal;
+	public Direction direction = Direction.Horizontal;
 	public UIWidget backgroundWidget;
 	public UIWidget foregroundWidget;
 }
