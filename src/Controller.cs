@@ -96,7 +96,7 @@ public class Controller : MonoBehaviour
         m3DScene.SetActive(true);
         if (mTargetModel != null)
         {
-            Destroy(mTargetModel.gameObject);
+            Destroy(mTargetModel);
             mTargetModel = null;
         }
         // For example, a respath of "chair" loads "ModelPrefabs/chair".
@@ -115,7 +115,7 @@ public class Controller : MonoBehaviour
         MainUI.getInstance().closeProductUI();
         if (mTargetModel != null)
         {
-            Destroy(mTargetModel.gameObject);
+            Destroy(mTargetModel);
             mTargetModel = null;
         }
         m3DScene.SetActive(false);
@@ -146,7 +146,7 @@ public class Controller : MonoBehaviour
     {
         if (mTargetModel != null)
         {
-            Destroy(mTargetModel.gameObject);
+            Destroy(mTargetModel);
             mTargetModel = null;
         }
         string strpath = "ModelPrefabs/" + (mSModelDetailNode.product[i] as Hashtable)["respath"].ToString();

@@ -84,7 +84,7 @@ public class HttpRequest {
             }
             else
             {
-                string result = mWWW.text.ToString();
+                string result = mWWW.text;
 
                 netWorkStringCompleted(result);
             }

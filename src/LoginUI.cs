@@ -26,7 +26,7 @@ public class LoginUI : MonoBehaviour {
 		
 		// Argument order is name, text, function, target. The parameter 0 selects the enter case
 		// in btnFunction.
-		mClickBtn = _F_Button.buttonWithLab(gameObject, "ClickBtn", "[808a87]点击进入", "btnFunction", gameObject, (int)0 );
+		mClickBtn = _F_Button.buttonWithLab(gameObject, "ClickBtn", "[808a87]点击进入", "btnFunction", gameObject, 0 );
 		UILabel _lab = mClickBtn.GetComponentInChildren<UILabel>();
 		_lab.fontSize = 24;
 		_lab.overflowMethod = UILabel.Overflow.ResizeFreely;
@@ -42,7 +42,7 @@ public class LoginUI : MonoBehaviour {
 		// The quit button is created only on Android. On other platforms mExitBtn stays null.
 		if( Application.platform == RuntimePlatform.Android )
 		{
-			mExitBtn = _F_Button.buttonWithTexture( gameObject, "ExitBtn", ResourceCache.getInstance().atlas("Image/pic_menu"), "quit", gameObject, "btnFunction", (int)1 );
+			mExitBtn = _F_Button.buttonWithTexture( gameObject, "ExitBtn", ResourceCache.getInstance().atlas("Image/pic_menu"), "quit", gameObject, "btnFunction", 1 );
 			BoxCollider _exitCol = mExitBtn.GetComponent<BoxCollider>();
 			_exitCol.size = new Vector3( 150, 150, 0 );
 
@@ -51,7 +51,7 @@ public class LoginUI : MonoBehaviour {
 			mExitBtn.transform.localPosition = new Vector3( 520, -280f, 0 );
 		}
 		
-		mShareBtn = _F_Button.buttonWithTexture( gameObject, "ShareBtn", ResourceCache.getInstance().atlas("Image/pic_menu"), "fx2", gameObject, "btnFunction", (int)2 );
+		mShareBtn = _F_Button.buttonWithTexture( gameObject, "ShareBtn", ResourceCache.getInstance().atlas("Image/pic_menu"), "fx2", gameObject, "btnFunction", 2 );
 		BoxCollider _col1 = mShareBtn.GetComponent<BoxCollider>();
 		_col1.size = new Vector3( 150, 150, 0 );
 			
@@ -68,7 +68,7 @@ public class LoginUI : MonoBehaviour {
 			// fadeTo and fadeBack name each other as the finish callback. The prompt fades out and
 			// back in over 1.5 s each, repeating while mClickBtn is set. Each call adds a new
 			// TweenColor.
-			_F_Animate.fadeTo( mClickBtn.gameObject, gameObject, "fadeTo", new Color(1, 1, 1, 0), new Color(1, 1, 1, 1), 1.5f);
+			_F_Animate.fadeTo( mClickBtn, gameObject, "fadeTo", new Color(1, 1, 1, 0), new Color(1, 1, 1, 1), 1.5f);
 		}
 	}
 	
@@ -76,7 +76,7 @@ public class LoginUI : MonoBehaviour {
 	{
 		if( mClickBtn != null )
 		{
-			_F_Animate.fadeTo( mClickBtn.gameObject, gameObject, "fadeBack", new Color(1, 1, 1, 1), new Color(1, 1, 1, 0), 1.5f);
+			_F_Animate.fadeTo( mClickBtn, gameObject, "fadeBack", new Color(1, 1, 1, 1), new Color(1, 1, 1, 0), 1.5f);
 		}
 	}
 	

@@ -273,7 +273,7 @@ public class ProductFeature : MonoBehaviour
 		baseObject.rotation = Quaternion.Slerp(baseObject.rotation,baseRotation,Time.deltaTime * rotationDamping * 0.5f);
 		Vector3 position = target.TransformPoint(0, height, -distance);
 
-		Vector3 down = target.transform.TransformDirection(-1 * Vector3.forward);
+		Vector3 down = target.TransformDirection(-1 * Vector3.forward);
 		RaycastHit hit;
 		// If something lies within bumperDistanceCheck behind the target, the camera moves to the
 		// hit point, raised by bumperCameraHeight.

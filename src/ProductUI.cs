@@ -85,7 +85,7 @@ public class ProductUI : MonoBehaviour {
             // Removes from the end so indices of items not yet removed stay valid during RemoveAt.
             for (int i = mSize - 1; i >= 0; i--)
             {
-                Destroy((mBtnList[i] as GameObject).gameObject);
+                Destroy(mBtnList[i] as GameObject);
                 mBtnList.RemoveAt(i);
             }
             mBtnList.Clear();
@@ -230,7 +230,7 @@ public class ProductUI : MonoBehaviour {
                 Camera.main.GetComponent<ProductFeature>().SetFeaturePosition(new FAPDataNode.ProductFeature(mProductInfo.feature[mFeatureIndex] as System.Collections.Hashtable), Controller.getInstance().mTargetModel.transform);
 
                 // The detail sprite name is a followed by the feature index shown, for example a2.
-                GameObject.Find("featuresp").gameObject.GetComponent<UISprite>().spriteName = "a" + mFeatureIndex;
+                GameObject.Find("featuresp").GetComponent<UISprite>().spriteName = "a" + mFeatureIndex;
 
                 mFeatureIndex++;
                 if (mFeatureIndex == mProductInfo.feature.Count)

@@ -12,7 +12,7 @@ public class _F_Animate {
 	{
 		// Each call adds a new tween component. When it finishes, eventRecive is sent the method
 		// named by function, and every tween eases in and out.
-		T _animate = target.AddComponent<T>() as T;
+		T _animate = target.AddComponent<T>();
 		
 		_animate.eventReceiver = eventRecive;
 		_animate.callWhenFinished = function;

@@ -34,7 +34,7 @@ public class _F_Button {
 		// The collider is fitted to the sprite's bounds, so it must come after MakePixelPerfect.
 		NGUITools.AddWidgetCollider(buttonGO).center = new Vector3(0, 0, 0);			/** 碰撞盒 */
 		
-		UIImageButton btn = buttonGO.AddComponent<UIImageButton>() as UIImageButton;		/** 按钮绑定转换 */
+		UIImageButton btn = buttonGO.AddComponent<UIImageButton>();		/** 按钮绑定转换 */
 		btn.target = sprite;
 		
 		switch( Application.platform )
@@ -55,7 +55,7 @@ public class _F_Button {
 		}
 				
 		// When triggered, calls _function on _target with _parameter.
-		UIButtonMessage message = buttonGO.AddComponent<UIButtonMessage>() as UIButtonMessage;			/** 按钮函数绑定 */
+		UIButtonMessage message = buttonGO.AddComponent<UIButtonMessage>();			/** 按钮函数绑定 */
 		message.target = _target;
 		message.functionName = _function;
 		message.functionParameter = _parameter;
@@ -92,7 +92,7 @@ public class _F_Button {
 		// UIButton tints the background object, not the root.
 		button.tweenTarget = buttonSprite.gameObject;
 				
-		UIButtonMessage message = buttonGO.AddComponent<UIButtonMessage>() as UIButtonMessage;
+		UIButtonMessage message = buttonGO.AddComponent<UIButtonMessage>();
 		message.target = target;
 		message.functionName = function;
 		message.functionParameter = parameter;
@@ -137,7 +137,7 @@ public class _F_Button {
 		lab.fontSize = 20;
 		lab.MakePixelPerfect();
 						
-		UIButtonMessage message = buttonGO.AddComponent<UIButtonMessage>() as UIButtonMessage;
+		UIButtonMessage message = buttonGO.AddComponent<UIButtonMessage>();
 		message.target = target;
 		message.functionName = function;
 		message.functionParameter = parameter;
@@ -171,7 +171,7 @@ public class _F_Button {
 				
 		UIButton button = buttonGO.AddComponent<UIButton>();
 				
-		UIButtonMessage message = buttonGO.AddComponent<UIButtonMessage>() as UIButtonMessage;
+		UIButtonMessage message = buttonGO.AddComponent<UIButtonMessage>();
 		message.target = target;
 		message.functionName = function;
 		message.functionParameter = parameter;

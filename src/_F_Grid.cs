@@ -27,7 +27,7 @@ public class _F_Grid  {
 		GameObject go = panel.gameObject;
 		go.name = "ScrollPanel";
 		
-		UIScrollView scroll = go.AddComponent<UIScrollView>() as UIScrollView;
+		UIScrollView scroll = go.AddComponent<UIScrollView>();
 		scroll.momentumAmount = 5f;
 		
 		// Any other arrangement leaves the scroll view's default scale and movement.

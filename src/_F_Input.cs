@@ -46,7 +46,7 @@ public class _F_Input  {
 		BoxCollider buttonCollider = NGUITools.AddWidgetCollider(inputObject);
 		buttonCollider.center = new Vector3(0, 0, 0);
 		
-		UIInput input = inputObject.AddComponent<UIInput>() as UIInput; 
+		UIInput input = inputObject.AddComponent<UIInput>(); 
 		input.label = inputLabel;
 		
 		
@@ -88,7 +88,7 @@ public class _F_Input  {
 		inputLabel.text = text;
 		inputLabel.MakePixelPerfect();
 		
-		UIInput input = inputObject.AddComponent<UIInput>() as UIInput; 
+		UIInput input = inputObject.AddComponent<UIInput>(); 
 		input.label = inputLabel;
 		
 		// The collider is added after UIInput but still fits both widgets.

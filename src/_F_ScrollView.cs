@@ -25,7 +25,7 @@ public class _F_ScrollView  {
 		GameObject go = panel.gameObject;
 		go.name = "ScrollPanel";
 		
-		UIScrollView scroll = go.AddComponent<UIScrollView>() as UIScrollView;
+		UIScrollView scroll = go.AddComponent<UIScrollView>();
 		scroll.momentumAmount = 5f;
 		
 		if( arrangement == UIGrid.Arrangement.Horizontal )

@@ -8,7 +8,7 @@ public class _F_Widget  {
 	public static T addChild<T>( GameObject parent ) where T :MonoBehaviour
 	{
 		GameObject _temp = NGUITools.AddChild( parent );
-		T _obj = _temp.AddComponent<T>() as T;
+		T _obj = _temp.AddComponent<T>();
 		
 		return _obj;
 	}
@@ -16,7 +16,7 @@ public class _F_Widget  {
 	public static T addChild<T>( GameObject parent, int z ) where T :MonoBehaviour
 	{
 		GameObject _temp = NGUITools.AddChild( parent );
-		T _obj = _temp.AddComponent<T>() as T;
+		T _obj = _temp.AddComponent<T>();
 		
 		// z is clamped to 0..100. For example, -5 becomes 0 and 150 becomes 100.
 		if( z <= 0 ) z = 0;
@@ -30,7 +30,7 @@ public class _F_Widget  {
 	public static T addChild<T>( GameObject parent, int z, string name ) where T :MonoBehaviour
 	{
 		GameObject _temp = NGUITools.AddChild( parent );
-		T _obj = _temp.AddComponent<T>() as T;
+		T _obj = _temp.AddComponent<T>();
 		
 		if( z <= 0 ) z = 0;
 		if( z >= 100) z = 100;
@@ -43,7 +43,7 @@ public class _F_Widget  {
 	public static T addChild<T>( GameObject parent, string name ) where T :MonoBehaviour
 	{
 		GameObject _temp = NGUITools.AddChild( parent );
-		T _obj = _temp.AddComponent<T>() as T;
+		T _obj = _temp.AddComponent<T>();
 
 		_temp.name = name;
 		// The child is put on the parent's layer.
