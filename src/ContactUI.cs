@@ -73,8 +73,7 @@ public class ContactUI : MonoBehaviour {
         
 
         mBackBtn = _F_Button.buttonWithTexture(gameObject, "BackBtn", ResourceCache.getInstance().atlas("Image/pic_menu"), "return", gameObject, "btnFunction", 1);
-        var mBox = mBackBtn.GetComponent<BoxCollider>();
-        mBox.size = new Vector3(150, 150, 0);
+        mBackBtn.GetComponent<BoxCollider>().size = new Vector3(150, 150, 0);
         mBackBtn.transform.localPosition = new Vector3(518.73f, 279.1f, 0);
 
         // Logo sprite name and company name both come from the currently loaded model detail node,

@@ -62,9 +62,7 @@ public class FAPData
 
     public void init() {
 
-        string json_company = "Json/json_company";
-
-        mModelInfoTable = NGUIJson.jsonDecode(ResourceCache.getInstance().readJson(json_company)) as Hashtable;
+        mModelInfoTable = NGUIJson.jsonDecode(ResourceCache.getInstance().readJson("Json/json_company")) as Hashtable;
 
     }
 }

@@ -84,9 +84,7 @@ public class HttpRequest {
             }
             else
             {
-                string result = mWWW.text;
-
-                netWorkStringCompleted(result);
+                netWorkStringCompleted(mWWW.text);
             }
             mWWW = null;
             mIsReceived = true;

@@ -43,8 +43,7 @@ public class LoginUI : MonoBehaviour {
 		if( Application.platform == RuntimePlatform.Android )
 		{
 			mExitBtn = _F_Button.buttonWithTexture( gameObject, "ExitBtn", ResourceCache.getInstance().atlas("Image/pic_menu"), "quit", gameObject, "btnFunction", 1 );
-			BoxCollider _exitCol = mExitBtn.GetComponent<BoxCollider>();
-			_exitCol.size = new Vector3( 150, 150, 0 );
+			mExitBtn.GetComponent<BoxCollider>().size = new Vector3( 150, 150, 0 );
 
 			// Raises the background from depth - 1 back to the next free depth.
 			mExitBtn.GetComponentInChildren<UISprite>().depth ++;
@@ -52,8 +51,7 @@ public class LoginUI : MonoBehaviour {
 		}
 		
 		mShareBtn = _F_Button.buttonWithTexture( gameObject, "ShareBtn", ResourceCache.getInstance().atlas("Image/pic_menu"), "fx2", gameObject, "btnFunction", 2 );
-		BoxCollider _col1 = mShareBtn.GetComponent<BoxCollider>();
-		_col1.size = new Vector3( 150, 150, 0 );
+		mShareBtn.GetComponent<BoxCollider>().size = new Vector3( 150, 150, 0 );
 			
 		mShareBtn.GetComponentInChildren<UISprite>().depth ++;
 		mShareBtn.transform.localPosition = new Vector3( 520, 280f, 0 );		

@@ -205,8 +205,7 @@ public class ProductFeature : MonoBehaviour
 	/// </summary>
 	private void setUI(){
 
-		Vector3 worldPostion = endPoint;
-		Vector3 position = _3Dcamera.WorldToScreenPoint(worldPostion);
+		Vector3 position = _3Dcamera.WorldToScreenPoint(endPoint);
 		//转到2D本地坐标
 		position.z = 0;
 		Vector2 productInInterface = UICamera.currentCamera.ScreenToWorldPoint(position);

@@ -51,8 +51,7 @@ public class ProductUI : MonoBehaviour {
     {
         //添加返回图标
         mBackBtn = _F_Button.buttonWithTexture(gameObject, "BackBtn", ResourceCache.getInstance().atlas("Image/pic_menu"), "return", gameObject, "btnFunction", 2);
-        var mBox = mBackBtn.GetComponent<BoxCollider>();
-        mBox.size = new Vector3(150, 150, 0);
+        mBackBtn.GetComponent<BoxCollider>().size = new Vector3(150, 150, 0);
         mBackBtn.transform.localPosition = new Vector3(520, 280, 0);
 
         mFeatureBtn = _F_Button.buttonWithTexture(gameObject, "FeatureBtn", ResourceCache.getInstance().atlas("Image/pic_menu"), "td", gameObject, "btnFunction", 3);

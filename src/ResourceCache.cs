@@ -100,8 +100,7 @@ public class ResourceCache {
 
 	public UIAtlas atlas(string _name){
 		GameObject _go = load(_name, typeof(GameObject)) as GameObject;
-		UIAtlas _tempAtals = _go.GetComponent<UIAtlas>();
-		return _tempAtals;
+		return _go.GetComponent<UIAtlas>();
 	}
 
 	public void loadWWW(string _name, LoadEvent _event){

@@ -19,8 +19,7 @@ public class SelectUI : MonoBehaviour {
     {
         //添加返回图标
         mBackBtn = _F_Button.buttonWithTexture(gameObject, "BackBtn", ResourceCache.getInstance().atlas("Image/pic_menu"), "return", gameObject, "btnFunction", 1);
-        var mBox = mBackBtn.GetComponent<BoxCollider>();
-        mBox.size = new Vector3(150, 150, 0);
+        mBackBtn.GetComponent<BoxCollider>().size = new Vector3(150, 150, 0);
         mBackBtn.transform.localPosition = new Vector3(520, 280, 0);
 
         int mCount = Controller.getInstance().mSModelDetailNode.product.Count;

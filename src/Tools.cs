@@ -45,9 +45,7 @@ public class Tools {
 			z = Mathf.Max(z, (max.z - _obj.transform.localPosition.z));
 		}
 		
-		float result = 0;
-		result = Mathf.Max(x, y, z);
-		return result;
+		return Mathf.Max(x, y, z);
 	}
 
 	public static float boxSize(GameObject go){

@@ -28,9 +28,8 @@ public class _F_ScrollBar {
 		// Both sprites are forced to 22 x 400, replacing the pixel-perfect size.
 		bgSprite.SetDimensions( 22, 400 );
 		
-		GameObject bgSpriteCollider = bgSprite.gameObject;
 		// A center z of 1 puts the background collider behind the foreground collider at 0.
-		NGUITools.AddWidgetCollider( bgSpriteCollider ).center = new Vector3(0, 0, 1);
+		NGUITools.AddWidgetCollider( bgSprite.gameObject ).center = new Vector3(0, 0, 1);
 		
 		/** 前景条 */
 		UISprite foreSprite = _F_Widget.addChild<UISprite>( barObj );
@@ -44,8 +43,7 @@ public class _F_ScrollBar {
 		
 		foreSprite.SetDimensions( 22, 400 );
 		
-		GameObject foreSpriteCollider = foreSprite.gameObject;
-		NGUITools.AddWidgetCollider( foreSpriteCollider ).center = new Vector3(0, 0, 0);
+		NGUITools.AddWidgetCollider( foreSprite.gameObject ).center = new Vector3(0, 0, 0);
 		
 		scrollBar.backgroundWidget = bgSprite;
 		scrollBar.foregroundWidget = foreSprite;

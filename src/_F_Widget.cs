@@ -8,9 +8,7 @@ public class _F_Widget  {
 	public static T addChild<T>( GameObject parent ) where T :MonoBehaviour
 	{
 		GameObject _temp = NGUITools.AddChild( parent );
-		T _obj = _temp.AddComponent<T>();
-		
-		return _obj;
+		return _temp.AddComponent<T>();
 	}
 	
 	public static T addChild<T>( GameObject parent, int z ) where T :MonoBehaviour
