@@ -10,7 +10,7 @@ public class CarLightBack : MonoBehaviour {
             float distance = 4 / Vector3.Distance(backlensflare.transform.position, Camera.main.transform.position);
             // Positive when the camera is behind the light, where local -z points; the value is
             // clamped to 0.2 to 0.44, so at 0.5 distance scale brightness is 0.1 to 0.22.
-            float factor = 0.24f * Vector3.Dot(transform.localToWorldMatrix.MultiplyVector(new Vector3(0, 0, -1)), Camera.main.transform.position - transform.position);
+            float factor = 0.24f * Vector3.Dot(transform.localToWorldMatrix.MultiplyVector(Vector3.back), Camera.main.transform.position - transform.position);
             if (factor > -0.05f)
             {
                 backlensflare.brightness = distance * Mathf.Clamp(factor, 0.2f, 0.44f);

@@ -15,7 +15,7 @@ public class CarLightForward : MonoBehaviour
 		if (Camera.main != null)
 		{
 			float light_distance = 4.0f / Vector3.Distance(lensflare.transform.position, Camera.main.transform.position);
-            float light_doted = 0.24f * Vector3.Dot(this.transform.localToWorldMatrix.MultiplyVector(new Vector3(0, 0, 1)), (Camera.main.transform.position - this.transform.position));
+            float light_doted = 0.24f * Vector3.Dot(this.transform.localToWorldMatrix.MultiplyVector(Vector3.forward), (Camera.main.transform.position - this.transform.position));
 
             // Between -0.05 and 0.3 the clamp still gives 0.3.
             if (light_doted > -0.05f)

@@ -32,7 +32,7 @@ public class ContactUI : MonoBehaviour {
         // component exists.
         mBgSp = _F_Sprite.spriteWithTexture(gameObject, ResourceCache.getInstance().atlas("Image/pic_contact_ui"), "contact_bj");
         mBgSp.name = "BgSp";
-        mBgSp.transform.localPosition = new Vector3(0, 0, 0);
+        mBgSp.transform.localPosition = Vector3.zero;
 
         mSendBtn = _F_Button.buttonWithTexture(gameObject, "SendBtn", ResourceCache.getInstance().atlas("Image/pic_menu"), "tj", gameObject, "btnFunction", 0);
         // Raises the send sprite one depth step so it draws above the background sprite.
@@ -109,7 +109,7 @@ public class ContactUI : MonoBehaviour {
                         mWarningLab.transform.localPosition = new Vector3(0, -110, 0);
                         // The label moves for 3 seconds, then destoryLab is called on this object
                         // to remove it.
-                        _F_Animate.moveTo(mWarningLab.gameObject, gameObject, "destoryLab", mWarningLab.transform.localPosition, new Vector3(0, 0f, 0), 3.0f);
+                        _F_Animate.moveTo(mWarningLab.gameObject, gameObject, "destoryLab", mWarningLab.transform.localPosition, Vector3.zero, 3.0f);
                     }
                 }
                 else
@@ -201,7 +201,7 @@ public class ContactUI : MonoBehaviour {
                 mWarningLab.overflowMethod = UILabel.Overflow.ResizeFreely;
                 mWarningLab.fontSize = 28;
                 mWarningLab.transform.localPosition = new Vector3(0, -110, 0);
-                _F_Animate.moveTo(mWarningLab.gameObject, gameObject, "destoryLab", mWarningLab.transform.localPosition, new Vector3(0, 0f, 0), 3.0f);
+                _F_Animate.moveTo(mWarningLab.gameObject, gameObject, "destoryLab", mWarningLab.transform.localPosition, Vector3.zero, 3.0f);
             }
         }
         else {
@@ -212,7 +212,7 @@ public class ContactUI : MonoBehaviour {
                 mWarningLab.overflowMethod = UILabel.Overflow.ResizeFreely;
                 mWarningLab.fontSize = 28;
                 mWarningLab.transform.localPosition = new Vector3(0, -110, 0);
-                _F_Animate.moveTo(mWarningLab.gameObject, gameObject, "destoryLab", mWarningLab.transform.localPosition, new Vector3(0, 0f, 0), 3.0f);
+                _F_Animate.moveTo(mWarningLab.gameObject, gameObject, "destoryLab", mWarningLab.transform.localPosition, Vector3.zero, 3.0f);
             }
         }
 

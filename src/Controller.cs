@@ -103,7 +103,7 @@ public class Controller : MonoBehaviour
         string strpath = "ModelPrefabs/" + (mSModelDetailNode.product[i] as Hashtable)["respath"].ToString();
         mTargetModel = Instantiate(ResourceCache.getInstance().load(strpath)) as GameObject;
         mTargetModel.transform.parent = m3DScene.transform;
-        mTargetModel.transform.localPosition = new Vector3(0,0,0);
+        mTargetModel.transform.localPosition = Vector3.zero;
         // Rotation must be pointed at the new instance because the old target was destroyed.
         Camera.main.GetComponent<TouchFollowRotation>().SetTarget(mTargetModel);
         MainUI.getInstance().showProductUI(i);
@@ -153,7 +153,7 @@ public class Controller : MonoBehaviour
 
         mTargetModel = Instantiate(ResourceCache.getInstance().load(strpath)) as GameObject;
         mTargetModel.transform.parent = m3DScene.transform;
-        mTargetModel.transform.localPosition = new Vector3(0,0,0);
+        mTargetModel.transform.localPosition = Vector3.zero;
         Camera.main.GetComponent<TouchFollowRotation>().SetTarget(mTargetModel);
         
     }

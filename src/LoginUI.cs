@@ -22,7 +22,7 @@ public class LoginUI : MonoBehaviour {
 		//bg
 		mBgSp = _F_Sprite.spriteWithTexture( gameObject, ResourceCache.getInstance().atlas("Image/pic_login_ui"), "ydbj" );
 		mBgSp.name = "BgSp";
-		mBgSp.transform.localPosition = new Vector3( 0, 0f, 0 );
+		mBgSp.transform.localPosition = Vector3.zero;
 		
 		// Argument order is name, text, function, target. The parameter 0 selects the enter case
 		// in btnFunction.
@@ -35,7 +35,7 @@ public class LoginUI : MonoBehaviour {
 		// The button sits at y -200 and the collider center is offset +200, so a 1136 x 640 tap
 		// area is centered on the parent.
 		_col.center = new Vector3(0, 200, 0);
-		_col.size = new Vector3( 1136, 640, 1);
+		_col.size = new Vector3( Constant.mWIDTH, Constant.mHEIGHT, 1);
 		
 		mClickBtn.transform.localPosition = new Vector3(0, -200, 0);
 		
@@ -66,7 +66,7 @@ public class LoginUI : MonoBehaviour {
 			// fadeTo and fadeBack name each other as the finish callback. The prompt fades out and
 			// back in over 1.5 s each, repeating while mClickBtn is set. Each call adds a new
 			// TweenColor.
-			_F_Animate.fadeTo( mClickBtn, gameObject, "fadeTo", new Color(1, 1, 1, 0), new Color(1, 1, 1, 1), 1.5f);
+			_F_Animate.fadeTo( mClickBtn, gameObject, "fadeTo", new Color(1, 1, 1, 0), Color.white, 1.5f);
 		}
 	}
 	
@@ -74,7 +74,7 @@ public class LoginUI : MonoBehaviour {
 	{
 		if( mClickBtn != null )
 		{
-			_F_Animate.fadeTo( mClickBtn, gameObject, "fadeBack", new Color(1, 1, 1, 1), new Color(1, 1, 1, 0), 1.5f);
+			_F_Animate.fadeTo( mClickBtn, gameObject, "fadeBack", Color.white, new Color(1, 1, 1, 0), 1.5f);
 		}
 	}
 	

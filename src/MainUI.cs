@@ -29,7 +29,7 @@ public class MainUI : MonoBehaviour {
     {
 		if(mLoginUI==null){
 			mLoginUI=_F_Widget.addChild<LoginUI>(gameObject,"LoginUI");
-			mLoginUI.transform.localPosition=new Vector3(0,0,0);
+			mLoginUI.transform.localPosition=Vector3.zero;
 		}
     }
 	
@@ -52,7 +52,7 @@ public class MainUI : MonoBehaviour {
 			// Index i must be valid for the product list of the current detail node.
 			mProductUI.mProductInfo=new FAPDataNode.ProductInfo(Controller.getInstance().mSModelDetailNode.product[i] as System.Collections.Hashtable);
 			mProductUI.init();
-			mProductUI.transform.localPosition=new Vector3(0,0,0);
+			mProductUI.transform.localPosition=Vector3.zero;
 		}
     }
 	
@@ -72,7 +72,7 @@ public class MainUI : MonoBehaviour {
             // switches it back to Depth.
             mUICamera.clearFlags = CameraClearFlags.Skybox;
 			mSelectUI=_F_Widget.addChild<SelectUI>(gameObject,"SelectUI");
-			mSelectUI.transform.localPosition=new Vector3(0,0,0);
+			mSelectUI.transform.localPosition=Vector3.zero;
 		}
 	}
 	
@@ -93,7 +93,7 @@ public class MainUI : MonoBehaviour {
 	{
 		if(mARUI==null){
 			mARUI=_F_Widget.addChild<ARUI>(gameObject,"ARUI");
-			mARUI.transform.localPosition=new Vector3(0,0,0);
+			mARUI.transform.localPosition=Vector3.zero;
 		}
 	}
 	

@@ -69,7 +69,7 @@ public class ProductFeature : MonoBehaviour
 		if(currentEulerY >= 180){
 			quadr.eulerAngles = new Vector3(0f,359.9f,0f);
 		}else{
-			quadr.eulerAngles = new Vector3(0f,0f,0f);
+			quadr.eulerAngles = Vector3.zero;
 		}
 		TweenRotation.Begin(baseObject.gameObject,0.5f,quadr);
 	}
@@ -116,7 +116,7 @@ public class ProductFeature : MonoBehaviour
 		LineInit();
 		this.enabled = false;
 		// A zero-size collider lets taps pass through the hidden panel. setUI enlarges it again.
-		productDetail.GetComponent<BoxCollider>().size = new Vector3(0,0,0);
+		productDetail.GetComponent<BoxCollider>().size = Vector3.zero;
 		_3Dcamera.GetComponent<TouchFollowRotation>().enabled = true;
 	}
 
@@ -272,7 +272,7 @@ public class ProductFeature : MonoBehaviour
 		baseObject.rotation = Quaternion.Slerp(baseObject.rotation,baseRotation,Time.deltaTime * rotationDamping * 0.5f);
 		Vector3 position = target.TransformPoint(0, height, -distance);
 
-		Vector3 down = target.TransformDirection(-1 * Vector3.forward);
+		Vector3 down = target.TransformDirection(Vector3.back);
 		RaycastHit hit;
 		// If something lies within bumperDistanceCheck behind the target, the camera moves to the
 		// hit point, raised by bumperCameraHeight.

@@ -349,7 +349,7 @@ public class ProductUI : MonoBehaviour {
         if (mContactUI == null)
         {
             mContactUI = _F_Widget.addChild<ContactUI>(gameObject, "ContactUI");
-            mContactUI.transform.localPosition = new Vector3(0, 0, 0);
+            mContactUI.transform.localPosition = Vector3.zero;
         }
     }
 

@@ -27,7 +27,7 @@ public class RorateLoadingUI : MonoBehaviour
         mLoadingSp = _F_Sprite.spriteWithTexture(gameObject, ResourceCache.getInstance().atlas("Image/pic_main_ui"), "gear");
         mLoadingSp.depth += 10;
         mLoadingSp.transform.localScale = new Vector3(2, 2, 1);
-        mLoadingSp.transform.localPosition = new Vector3(0, 0, 0);
+        mLoadingSp.transform.localPosition = Vector3.zero;
         mLoadingSp.transform.eulerAngles = new Vector3(0, 0, mRorateAngle);
     }
 

@@ -25,7 +25,7 @@ public class SwitchSceenUI
         tween.callWhenFinished = function;
         tween.method = UITweener.Method.Linear;
         tween.from = new Color(1f, 1f, 1f, 0f);
-        tween.to = new Color(1f, 1f, 1f, 1f);
+        tween.to = Color.white;
         tween.duration = duration;
     }
 
@@ -40,7 +40,7 @@ public class SwitchSceenUI
         tween.eventReceiver = eventRecive;
         tween.callWhenFinished = function;
         tween.method = UITweener.Method.EaseIn;
-        tween.from = new Color(1f, 1f, 1f, 1f);
+        tween.from = Color.white;
         tween.to = new Color(1f, 1f, 1f, 0f);
         tween.duration = duration;
     }
@@ -71,7 +71,7 @@ public class SwitchSceenUI
         tween.callWhenFinished = function;
 		tween.method = UITweener.Method.EaseIn;
         tween.from = new Color(1f, 1f, 1f, 0f);
-        tween.to = new Color(1f, 1f, 1f, 1f);
+        tween.to = Color.white;
         tween.duration = duration;
     }
 }

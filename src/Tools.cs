@@ -65,7 +65,7 @@ public class Tools {
 		
 		// Renderer.bounds is world-axis aligned, so rotation is zeroed first to line the bounds up
 		// with the object's own axes. The object keeps this rotation afterwards.
-		go.transform.rotation = Quaternion.Euler(0, 0, 0);
+		go.transform.rotation = Quaternion.identity;
 		foreach(Renderer r in renders){
 			Vector3 max = r.bounds.max;
 			Vector3 min = r.bounds.min;
@@ -95,7 +95,7 @@ public class Tools {
 			renders[renders.Length-1] = go.GetComponent<Renderer>();
 		}
 		
-		go.transform.rotation = Quaternion.Euler(0,0,0);
+		go.transform.rotation = Quaternion.identity;
 		foreach(Renderer r in renders){
 			// Renderers named Left or Right are left out of the collider.
 			if(r.name.Equals("Left") || r.name.Equals("Right")){

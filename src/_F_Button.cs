@@ -32,7 +32,7 @@ public class _F_Button {
 		sprite.MakePixelPerfect();
 		
 		// The collider is fitted to the sprite's bounds, so it must come after MakePixelPerfect.
-		NGUITools.AddWidgetCollider(buttonGO).center = new Vector3(0, 0, 0);			/** 碰撞盒 */
+		NGUITools.AddWidgetCollider(buttonGO).center = Vector3.zero;			/** 碰撞盒 */
 		
 		UIImageButton btn = buttonGO.AddComponent<UIImageButton>();		/** 按钮绑定转换 */
 		btn.target = sprite;
@@ -86,7 +86,7 @@ public class _F_Button {
 		buttonSprite.MakePixelPerfect();
 
 		BoxCollider buttonCollider = NGUITools.AddWidgetCollider(buttonGO);
-		buttonCollider.center = new Vector3(0, 0, 0);
+		buttonCollider.center = Vector3.zero;
 				
 		UIButton button = buttonGO.AddComponent<UIButton>();
 		// UIButton tints the background object, not the root.
@@ -121,7 +121,7 @@ public class _F_Button {
 		buttonSprite.MakePixelPerfect();
 				
 		BoxCollider buttonCollider = NGUITools.AddWidgetCollider(buttonGO);
-		buttonCollider.center = new Vector3(0, 0, 0);
+		buttonCollider.center = Vector3.zero;
 				
 		UIButton button = buttonGO.AddComponent<UIButton>();
 		button.tweenTarget = buttonSprite.gameObject;
@@ -167,7 +167,7 @@ public class _F_Button {
 		
 		// Added after the label's MakePixelPerfect, so the collider fits the text.
 		BoxCollider buttonCollider = NGUITools.AddWidgetCollider(buttonGO);
-		buttonCollider.center = new Vector3(0, 0, 0);
+		buttonCollider.center = Vector3.zero;
 				
 		UIButton button = buttonGO.AddComponent<UIButton>();
 				

@@ -44,7 +44,7 @@ public class _F_Input  {
 		
 		// Added after both widgets so the collider covers the background and the label.
 		BoxCollider buttonCollider = NGUITools.AddWidgetCollider(inputObject);
-		buttonCollider.center = new Vector3(0, 0, 0);
+		buttonCollider.center = Vector3.zero;
 		
 		UIInput input = inputObject.AddComponent<UIInput>(); 
 		input.label = inputLabel;
@@ -93,7 +93,7 @@ public class _F_Input  {
 		
 		// The collider is added after UIInput but still fits both widgets.
 		BoxCollider buttonCollider = NGUITools.AddWidgetCollider(inputObject);
-		buttonCollider.center = new Vector3(0, 0, 0);
+		buttonCollider.center = Vector3.zero;
 		
 		return inputObject;
 	}

@@ -28,7 +28,7 @@ public class _F_Label  {
 		
 		UILabel _lab = labWithFont( _parent, _font, _text, _pivot );
 		// Opaque black. It shows only when an effect style such as Outline or Shadow is set.
-		_lab.effectColor = new Color(0,0,0,1);
+		_lab.effectColor = Color.black;
 		
 		return _lab;
 	}

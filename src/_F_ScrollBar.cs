@@ -43,7 +43,7 @@ public class _F_ScrollBar {
 		
 		foreSprite.SetDimensions( 22, 400 );
 		
-		NGUITools.AddWidgetCollider( foreSprite.gameObject ).center = new Vector3(0, 0, 0);
+		NGUITools.AddWidgetCollider( foreSprite.gameObject ).center = Vector3.zero;
 		
 		scrollBar.backgroundWidget = bgSprite;
 		scrollBar.foregroundWidget = foreSprite;
