@@ -19,7 +19,7 @@ public class CombineMeshs : MonoBehaviour
     void CombineMesh()
     {
 
-        Dictionary<Material, List<MeshFilter>> combineInstances = new Dictionary<Material, List<MeshFilter>>();
+        Dictionary<Material, List<MeshFilter>> filtersByMaterial = new Dictionary<Material, List<MeshFilter>>();
         MeshFilter[] filters = GetComponentsInChildren<MeshFilter>();
         for (int i = 0; i < filters.Length; i++)
         {
@@ -30,39 +30,39 @@ public class CombineMeshs : MonoBehaviour
                 continue;
             }
             Material material = render.sharedMaterial;
-            if (!combineInstances.ContainsKey(material))
+            if (!filtersByMaterial.ContainsKey(material))
             {
-                combineInstances.Add(material, new List<MeshFilter>());
+                filtersByMaterial.Add(material, new List<MeshFilter>());
             }
-            combineInstances[material].Add(filters[i]);
+            filtersByMaterial[material].Add(filters[i]);
         }
 
 
 
-        foreach (var material in combineInstances.Keys)
+        foreach (var material in filtersByMaterial.Keys)
         {
 
             GameObject go = new GameObject(material.name);
 
             go.transform.parent = transform;
-            CombineInstance[] combiners = new CombineInstance[combineInstances[material].Count];
+            CombineInstance[] combiners = new CombineInstance[filtersByMaterial[material].Count];
             MeshFilter filter = go.AddComponent<MeshFilter>();
             MeshRenderer render = go.AddComponent<MeshRenderer>();
             //添加已经合并好的组件
             combinedRenders.Add(render);
-            for (int i = 0; i < combineInstances[material].Count; i++)
+            for (int i = 0; i < filtersByMaterial[material].Count; i++)
             {
-                MeshRenderer r = combineInstances[material][i].transform.GetComponent<MeshRenderer>();
+                MeshRenderer r = filtersByMaterial[material][i].transform.GetComponent<MeshRenderer>();
                 // Every mesh in the group shares one material, so the first renderer's serves all.
                 if (i == 0)
                 {
                     render.material = r.material;
                 }
                 originalRenders.Add(r);
-                combiners[i].mesh = combineInstances[material][i].sharedMesh;
+                combiners[i].mesh = filtersByMaterial[material][i].sharedMesh;
                 // World matrices fit because the new object sits at world origin, which setting
                 // parent keeps.
-                combiners[i].transform = combineInstances[material][i].transform.localToWorldMatrix;
+                combiners[i].transform = filtersByMaterial[material][i].transform.localToWorldMatrix;
                 //隐藏原始的组件
                 r.enabled = false;
             }

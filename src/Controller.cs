@@ -157,9 +157,9 @@ public class Controller : MonoBehaviour
         Camera.main.GetComponent<TouchFollowRotation>().SetTarget(mTargetModel);
         
     }
-    public void addRequest(HttpRequest _s)
+    public void addRequest(HttpRequest _request)
     {
-        mNetWorkController.addRequest(_s);
+        mNetWorkController.addRequest(_request);
     }
     private void listenMessage()
     {

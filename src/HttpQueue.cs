@@ -12,9 +12,9 @@ public class HttpQueue  {
         _httpQueue = new System.Collections.Generic.List<HttpRequest>();
     }
 
-    public void addHttpQueue(HttpRequest body)
+    public void addHttpQueue(HttpRequest request)
     {
-        _httpQueue.Insert(0, body);
+        _httpQueue.Insert(0, request);
     }
 
     public void removeHttpQueue()
@@ -47,11 +47,11 @@ public class HttpQueue  {
         }
     }
 
-    public void removeRequest(HttpRequest s)
+    public void removeRequest(HttpRequest request)
     {
-        if (_httpQueue.Contains(s))
+        if (_httpQueue.Contains(request))
         {
-            _httpQueue.Remove(s);
+            _httpQueue.Remove(request);
         }
     }
 

@@ -17,9 +17,9 @@ public class NetWorkController  {
         mHttpQueue.sendMessage();
     }
 
-    public void addRequest(HttpRequest _s)
+    public void addRequest(HttpRequest _request)
     {
-        mHttpQueue.addHttpQueue(_s);
+        mHttpQueue.addHttpQueue(_request);
     }
 
     public void stopAllRequest()

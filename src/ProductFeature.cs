@@ -9,14 +9,14 @@ using System;
 public class ProductFeature : MonoBehaviour 
 {
 	public List<FAPDataNode.ProductFeature> features =  new List<FAPDataNode.ProductFeature>();
-	private Vector3 featurePotion;
+	private Vector3 featurePosition;
 
 	public Transform target;
 	public Transform baseObject;
 	public Vector3 targetLookAtOffset;
 	public Vector3 bumperRayOffset;
 	private Quaternion baseRotation;
-	private GameObject g;
+	private GameObject targetObject;
 	private LineRenderer lineRenderer;
 	public Texture lineTex;
 	private Vector3 startPoint;
@@ -54,7 +54,7 @@ public class ProductFeature : MonoBehaviour
 	private float lineSpeed = 0.1f;
 
 	public void destroyFeature(){
-		if (g != null) {Destroy(g);}
+		if (targetObject != null) {Destroy(targetObject);}
 		if (productDetail != null) {Destroy(productDetail);}
 		if (lineRenderer != null) {Destroy(lineRenderer);}
 
@@ -93,7 +93,7 @@ public class ProductFeature : MonoBehaviour
 		_3Dcamera.GetComponent<TouchFollowRotation>().enabled = false;
 		//其他值初始化初始化
 
-		featurePotion = new Vector3(float.Parse(feature.position[0].ToString()), float.Parse(feature.position[1].ToString()), float.Parse(feature.position[2].ToString()));
+		featurePosition = new Vector3(float.Parse(feature.position[0].ToString()), float.Parse(feature.position[1].ToString()), float.Parse(feature.position[2].ToString()));
 
 		if(lineRenderer!=null){
 			lineRenderer.SetVertexCount(0);
@@ -222,14 +222,14 @@ public class ProductFeature : MonoBehaviour
 	/// product back. FixedUpdate slerps to the recorded rotation, so the turn plays out on screen.
 	/// </summary>
 	private void BeforeFocus() {
-		if (g != null){Destroy(g);}
-		g = new GameObject(Time.time.ToString());
+		if (targetObject != null){Destroy(targetObject);}
+		targetObject = new GameObject(Time.time.ToString());
 		//注视对象
-		g.transform.parent = baseObject;
-		g.transform.localPosition = featurePotion;
-		g.transform.localScale = Vector3.one * 0.1f;
+		targetObject.transform.parent = baseObject;
+		targetObject.transform.localPosition = featurePosition;
+		targetObject.transform.localScale = Vector3.one * 0.1f;
 		//设置target对象
-		target = g.transform;
+		target = targetObject.transform;
 		Vector3 v1 = Vector3.back;
 		//向量
 		Vector3 v2 = new Vector3(target.localPosition.x,0f,target.localPosition.z);

@@ -23,24 +23,24 @@ public class ShareController : MonoBehaviour {
 		ShareSDK.setCallbackObjectName(gameObject.name);
 		ShareSDK.open("YOUR_SHARESDK_APP_KEY");
 		
-		Hashtable sin = new Hashtable();
-		sin.Add("app_key", "YOUR_WEIBO_APP_KEY");
-		sin.Add("app_secret", "YOUR_WEIBO_APP_SECRET");
-		sin.Add("redirect_uri", "http://www.showroom.example");
-		ShareSDK.setPlatformConfig(PlatformType.SinaWeibo, sin); //新浪微博客户端权限
+		Hashtable sinaWeibo = new Hashtable();
+		sinaWeibo.Add("app_key", "YOUR_WEIBO_APP_KEY");
+		sinaWeibo.Add("app_secret", "YOUR_WEIBO_APP_SECRET");
+		sinaWeibo.Add("redirect_uri", "http://www.showroom.example");
+		ShareSDK.setPlatformConfig(PlatformType.SinaWeibo, sinaWeibo); //新浪微博客户端权限
 		
 		//微信测试
-		Hashtable wechat = new Hashtable();
-		wechat.Add("app_id", "YOUR_WECHAT_APP_ID");
-		ShareSDK.setPlatformConfig(PlatformType.WeChatFav, wechat); //微信权限
-
 		Hashtable wechatFav = new Hashtable();
 		wechatFav.Add("app_id", "YOUR_WECHAT_APP_ID");
-		ShareSDK.setPlatformConfig(PlatformType.WeChatSession, wechatFav); //微信权限
+		ShareSDK.setPlatformConfig(PlatformType.WeChatFav, wechatFav); //微信权限
 
-		Hashtable mailTest = new Hashtable();
-		mailTest.Add("app_id", "YOUR_WECHAT_APP_ID");
-		ShareSDK.setPlatformConfig(PlatformType.WeChatTimeline, mailTest); //微信权限	
+		Hashtable wechatSession = new Hashtable();
+		wechatSession.Add("app_id", "YOUR_WECHAT_APP_ID");
+		ShareSDK.setPlatformConfig(PlatformType.WeChatSession, wechatSession); //微信权限
+
+		Hashtable wechatTimeline = new Hashtable();
+		wechatTimeline.Add("app_id", "YOUR_WECHAT_APP_ID");
+		ShareSDK.setPlatformConfig(PlatformType.WeChatTimeline, wechatTimeline); //微信权限	
 	}
 
 	public void PopMenu(int type){

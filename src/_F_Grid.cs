@@ -1,7 +1,7 @@
 using UnityEngine;
 
 /// <summary>
-/// Builds a soft-clipped scrolling panel that holds a UIGrid. mhGridEvent fills the grid.
+/// Builds a soft-clipped scrolling panel that holds a UIGrid. _gridEvent fills the grid.
 /// </summary>
 public class _F_Grid  {
 	
@@ -13,8 +13,8 @@ public class _F_Grid  {
 	///<param name="panelRang">裁减矩形(x, y, width, height)</param>
 	///<param name="softness">柔边(x,y)</param>
 	///<param name="cell">单元格尺寸(width, height)</param>
-	///<param name="mhGridEvent">事件</param>
-	public static GameObject gridWithObjects( GameObject parent, UIGrid.Arrangement arrangement, Vector4 panelRang, Vector2 softness, Vector2 cell, _F_GridEvent mhGridEvent )
+	///<param name="_gridEvent">事件</param>
+	public static GameObject gridWithObjects( GameObject parent, UIGrid.Arrangement arrangement, Vector4 panelRang, Vector2 softness, Vector2 cell, _F_GridEvent _gridEvent )
 	{
 		UIPanel panel = _F_Widget.addChild<UIPanel>(parent);
 		panel.clipping = UIDrawCall.Clipping.SoftClip;
@@ -51,7 +51,7 @@ public class _F_Grid  {
 		GameObject gridLayout = grid.gameObject;
 		
 		// Items are added before repositionNow, so the grid lays them all out on its next update.
-		mhGridEvent.addItems( gridLayout );
+		_gridEvent.addItems( gridLayout );
 		grid.repositionNow = true;
 		
 		return gridLayout;
