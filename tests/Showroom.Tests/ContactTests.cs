@@ -3,7 +3,7 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>
-/// The message job: ContactUI's empty input, the post through the queue, and the reply branches.
+/// Leaving a message: ContactUI's empty input, the post through the queue, and the reply branches.
 /// </summary>
 public class ContactTests
 {

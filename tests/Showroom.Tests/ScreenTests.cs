@@ -5,7 +5,7 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>
-/// The jobs of the screens, from the start through the console device.
+/// What the screens do, from the start through the console device.
 /// </summary>
 public class ScreenTests
 {
